@@ -1,4 +1,3 @@
-using IEH.Helpers;
 using UnityEngine;
 
 public class ChestData

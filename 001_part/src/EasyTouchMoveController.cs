@@ -9,12 +9,13 @@ public class EasyTouchMoveController : MonoBehaviour
 
 	private void Awake()
 	{
+		mInstance = this;
 		// Needs an object named Player carrying both components when this awakes.
 		playerLocal = GameObject.Find("Player").GetComponent<PlayerLocal>();
 		characterinputcontroller = GameObject.Find("Player").GetComponent<CharacterInputController>();
 	}
 
-	private void OnDestory()
+	private void OnDestroy()
 	{
 		mInstance = null;
 	}

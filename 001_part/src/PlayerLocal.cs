@@ -322,14 +322,14 @@ public class PlayerLocal : PlayerBase
             {
                 // hand
                 bipedRightArm.GetComponent<MeshRenderer>().enabled = true;
-                if (PlayersManager.gPlayersManager.playerModelAppearance == GameModelAppearance.Plaza)
+                if (PlayersManager.gPlayersManager.playerModelAppearance == PlayerModelAppearance.Plaza)
                     playerModel.modelBiped.heldItemRight = 284;
                 else
                     playerModel.modelBiped.heldItemRight = 0;
             }
             else
             {
-                if (PlayersManager.gPlayersManager.playerModelAppearance == GameModelAppearance.Plaza)
+                if (PlayersManager.gPlayersManager.playerModelAppearance == PlayerModelAppearance.Plaza)
                     bipedRightArm.GetComponent<MeshRenderer>().enabled = false;
                 // item
                 float tOffsetY = 0f;
@@ -1166,7 +1166,7 @@ public class PlayerLocal : PlayerBase
             if (base.equipedBoots != value)
             {
                 base.equipedBoots = value;
-                if (PlayersManager.gPlayersManager.playerModelAppearance != GameModelAppearance.Plaza)
+                if (PlayersManager.gPlayersManager.playerModelAppearance != PlayerModelAppearance.Plaza)
                 {
                     // Setting this to any value that is not boots gives the model a fixed fallback
                     // armour id. In Plaza appearance the model is never changed, and only the
@@ -1193,7 +1193,7 @@ public class PlayerLocal : PlayerBase
             if (base.equipedChestplate != value)
             {
                 base.equipedChestplate = value;
-                if (PlayersManager.gPlayersManager.playerModelAppearance != GameModelAppearance.Plaza)
+                if (PlayersManager.gPlayersManager.playerModelAppearance != PlayerModelAppearance.Plaza)
                 {
                     if (EquippedArmors.CheckArmorType(value) != ArmorType.chestplate)
                         playerModel.modelBiped.equipedArmor = 319;
@@ -1214,7 +1214,7 @@ public class PlayerLocal : PlayerBase
             if (base.equipedHelmet != value)
             {
                 base.equipedHelmet = value;
-                if (PlayersManager.gPlayersManager.playerModelAppearance != GameModelAppearance.Plaza)
+                if (PlayersManager.gPlayersManager.playerModelAppearance != PlayerModelAppearance.Plaza)
                 {
                     if (EquippedArmors.CheckArmorType(value) != ArmorType.helmet)
                         playerModel.modelBiped.equipedArmor = 318;
@@ -1236,7 +1236,7 @@ public class PlayerLocal : PlayerBase
             if (base.equipedLeggings != value)
             {
                 base.equipedLeggings = value;
-                if (PlayersManager.gPlayersManager.playerModelAppearance != GameModelAppearance.Plaza)
+                if (PlayersManager.gPlayersManager.playerModelAppearance != PlayerModelAppearance.Plaza)
                 {
                     if (EquippedArmors.CheckArmorType(value) != ArmorType.leggings)
                         playerModel.modelBiped.equipedArmor = 320;

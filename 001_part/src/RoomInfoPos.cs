@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using DestMath;
 
 /// <summary>
 /// Positions and widths for laying out one room entry in the lobby room list.

@@ -1,4 +1,3 @@
-using DgUIForiPhone;
 
 public class SWIAPUtil
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DgUIForiPhone;
 using LitJson;
 
 

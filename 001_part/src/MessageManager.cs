@@ -1,0 +1,14 @@
+
+/// <summary>
+/// Shows a player's chat line in the local chat box as "sender^text".
+/// </summary>
+public class MessageManager
+{
+    public static void AddMessage(string sender, string text)
+    {
+        if (UIMessageManager.mInstance != null)
+        {
+            UIMessageManager.mInstance.AddOneLocalChatMessage(sender + "^" + text);
+        }
+    }
+}
