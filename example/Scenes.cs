@@ -129,6 +129,9 @@ public static class Scenes
         game.toolBarItemObj = Cells("ToolBarItem", 6, game.m_ToolView.transform);
         foreach (GameObject cell in game.toolBarItemObj)
             cell.AddComponent<UIToggle>().group = 1;
+        // The toolbar starts on its first slot; the code reads the slot from the selected toggle's name.
+        game.selectToolToggle = game.toolBarItemObj[0].GetComponent<UIToggle>();
+        game.selectToolToggle.value = true;
         // The armour slots: ArmorToggleValueChanged reads the slot from the toggle's name.
         for (int i = 1; i <= 4; i++)
             Place<UIToggle>("x_" + i, game.m_BagView.transform).group = 2;
@@ -164,7 +167,7 @@ public static class Scenes
         Place<FramesPerSecond>("FramesPerSecond");
     }
 
-    // PlayersManager with its "Player" (PlayerLocal, its cameras and model root) and "RemotePlayers".
+    // PlayersManager with its "Player" (PlayerLocal and its cameras) and "RemotePlayers".
     static PlayersManager PlayersManager(PlayerModelAppearance appearance)
     {
         PlayersManager players = Place<PlayersManager>("PlayersManager");
@@ -185,7 +188,8 @@ public static class Scenes
         eye.AddComponent<Camera>();
         local.mainCamera = eye.transform;
         local.weaponCamera = Place<Camera>("Weapon Camera", player.transform).transform;
-        local.weaponAttachedTo = Node("Model", player.transform).transform;
+        // ModelBiped tells the local player's model by its parent's name "Player".
+        local.weaponAttachedTo = player.transform;
 
         Node("RemotePlayers", players.transform);
         return players;
@@ -196,12 +200,12 @@ public static class Scenes
         return StandIn.Prefab("SceneFadeInOut", p => { p.AddComponent<UIPanel>(); p.AddComponent<SceneFadeInOut>(); });
     }
 
-    // Bag, chest and toolbar cells.
+    // Bag, chest and toolbar cells, named "<name>_1" on.
     static GameObject[] Cells(string name, int count, Transform parent)
     {
         var cells = new GameObject[count];
         for (int i = 0; i < count; i++)
-            cells[i] = Place<UIBagItem>(name + i, parent).gameObject;
+            cells[i] = Place<UIBagItem>(name + "_" + (i + 1), parent).gameObject;
         return cells;
     }
 

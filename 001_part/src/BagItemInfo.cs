@@ -1,4 +1,3 @@
-
 /// <summary>
 /// What a bag, chest or toolbar cell shows: index is the slot in its container.
 /// </summary>

@@ -1,4 +1,3 @@
-
 /// <summary>
 /// A block placed (id) or dug out at pos, as sent between players.
 /// </summary>

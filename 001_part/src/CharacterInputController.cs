@@ -89,8 +89,9 @@ public class CharacterInputController : MonoBehaviour
 
     private void UpdateMoving()
     {
+        // The player waits in place while the world is (re)loading, as its blocks are not there yet.
         Map map = playerLocal.mapData;
-        if (map == null)
+        if (map == null || WorldGenerator.GetLoadMapProcess() < 100)
             return;
         LocalPlayerMotor motor = (LocalPlayerMotor)playerLocal.playerMotor;
 

@@ -1,4 +1,3 @@
-
 /// <summary>
 /// A hit on another player: who was hit (identify) and with which item.
 /// </summary>

@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Item ids with a meaning of their own.
 /// </summary>

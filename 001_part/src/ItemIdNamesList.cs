@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Item names and icon names from the item table (GameDataKit). The empty slot id 0, and an id
 /// with no row, give an empty string.

@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Shows a player's chat line in the local chat box as "sender^text".
 /// </summary>

@@ -53,7 +53,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb) Engine.Refresh(mb);
             }
         }
-
     }
 
     public class MonoBehaviour : Behaviour

@@ -374,9 +374,11 @@ namespace UnityEngine
             return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(object);
         }
 
+        internal static bool NotSerialized(FieldInfo f) { return f.IsDefined(typeof(NonSerializedAttribute), false); }
+
         static bool IsSerialized(FieldInfo f)
         {
-            return !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
+            return !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !NotSerialized(f) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
         }
 
         static readonly object Skip = new object();
@@ -390,7 +392,7 @@ namespace UnityEngine
                 bool all = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(AllInstance))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || (!all && !IsSerialized(f))) continue;
+                    if (f.IsInitOnly || NotSerialized(f) || (!all && !IsSerialized(f))) continue;
                     object v = CopyValue(f.GetValue(src), map, all, 0);
                     if (v != Skip) f.SetValue(dst, v);
                 }
@@ -417,7 +419,7 @@ namespace UnityEngine
                 foreach (object item in src) { object e = CopyValue(item, map, all, depth + 1); r.Add(e == Skip ? null : e); }
                 return r;
             }
-            bool serializable = (type.Attributes & TypeAttributes.Serializable) != 0 && type.Assembly != typeof(object).Assembly;
+            bool serializable = type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly;
             if (serializable && !typeof(Delegate).IsAssignableFrom(type))
             {
                 object r = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
@@ -426,7 +428,7 @@ namespace UnityEngine
                 for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(AllInstance))
                     {
-                        if (f.IsInitOnly || f.IsNotSerialized || (!all && !IsSerialized(f))) continue;
+                        if (f.IsInitOnly || NotSerialized(f) || (!all && !IsSerialized(f))) continue;
                         object e = CopyValue(f.GetValue(v), map, all, depth + 1);
                         if (e != Skip) f.SetValue(r, e);
                     }

@@ -140,6 +140,7 @@ namespace UnityEngine
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
+
         // Finds an active object by name, or by path ("Parent/Child"; a leading '/' asks for a root object).
         public static GameObject Find(string name)
         {

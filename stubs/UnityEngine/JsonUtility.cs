@@ -33,7 +33,7 @@ namespace UnityEngine
             for (Type t = info.Type; t != null && t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
+                    if (Engine.NotSerialized(f) || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
                     FieldInfo field = f;
                     JsonPropertyInfo p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
                     p.Get = o => field.GetValue(o);
@@ -70,7 +70,7 @@ namespace UnityEngine
                     for (Type t = objectToOverwrite.GetType(); t != null && t != typeof(object); t = t.BaseType)
                     {
                         FieldInfo f = t.GetField(prop.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                        if (f == null || f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
+                        if (f == null || Engine.NotSerialized(f) || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
                         f.SetValue(objectToOverwrite, prop.Value.Deserialize(f.FieldType, s_Options));
                         break;
                     }

@@ -46,7 +46,7 @@ namespace UnityEngine
         public void SetParent(Transform parent) { SetParent(parent, true); }
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
-            if (newParent == m_Parent) return;
+            if (ReferenceEquals(newParent, m_Parent)) return;
             for (Transform t = newParent; t != null; t = t.m_Parent)
                 if (t == this) { Debug.LogError("Cannot set the parent of " + name + " to one of its children."); return; }
             Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;

@@ -86,24 +86,32 @@ public class CoreDataTests
         PhotonNetwork.ConnectUsingSettings(UserDataKit.ServerVersion);
         StandIn.Step();
         PhotonNetwork.CreateRoom("Chests");
-        StandIn.Step();
         GameObject logic = new GameObject("LogicRPC");
         logic.AddComponent<PhotonView>().viewID = 1;
         logic.AddComponent<LogicRPC>();
+        GameObject start = new GameObject("MsgStartGame");
+        start.AddComponent<PhotonView>().viewID = 3;
+        start.AddComponent<MsgStartGame>();
+        StandIn.Step();
+        ChestsManager.InitIChestManager(new MyChest());
+        RegisterChest.ChestsPositionList.Clear();
+        for (int i = 0; i < 6; i++)
+            RegisterChest.ChestsPositionList.Add(new Vector3i(i, 5, 0));
 
-        GameDataKit.InitChestData(6, GameDataKit.chestInfoDic);
+        // As GameManager.RefreshChestData does: the layout goes to every player, who refreshes the chests.
+        GameDataKit.InitChestData(RegisterChest.ChestsPositionList.Count, GameDataKit.chestInfoDic);
 
-        List<ChestSlotData>[] chests = GameDataKit.chestDataListArray;
-        Assert.Equal(6, chests.Length);
-        Assert.Equal(new short[] { 352, 353, 439 }, chests[5].Select(slot => slot.id).OrderBy(id => id));
+        ChestData last = ChestsManager.GetItemsInChest(new Vector3i(5, 5, 0));
+        Assert.Equal(new short[] { 352, 353, 439 }, last.slots.Select(slot => slot.id).OrderBy(id => id));
         var loot = new HashSet<short>(Ids(GameDataKit.weaponDataList).Concat(Ids(GameDataKit.armorDataList)).Concat(Ids(GameDataKit.foodDataList)));
         loot.Add(262);
         for (int i = 0; i < 5; i++)
         {
-            // Every chest gets food; the synchronised layout kept the slots in order.
-            Assert.Contains(chests[i], slot => GameDataKit.GetFoodItemData(slot.id) != null);
-            Assert.Equal(Enumerable.Range(0, chests[i].Count), chests[i].Select(slot => (int)slot.slot));
-            Assert.All(chests[i], slot => Assert.Contains(slot.id, loot));
+            ChestSlotData[] slots = ChestsManager.GetItemsInChest(new Vector3i(i, 5, 0)).slots;
+            // Every chest holds food, and its slots are numbered in order.
+            Assert.Contains(slots, slot => GameDataKit.GetFoodItemData(slot.id) != null);
+            Assert.Equal(Enumerable.Range(0, slots.Length), slots.Select(slot => (int)slot.slot));
+            Assert.All(slots, slot => Assert.Contains(slot.id, loot));
         }
     }
 
