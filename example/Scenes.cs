@@ -102,7 +102,7 @@ public static class Scenes
     static void BuildGame()
     {
         // First: the others' Awake and Start use the local player it finds and initialises.
-        PlayersManager players = PlayersManager(PlayerModelAppearance.FirstPerson);
+        PlayersManager(PlayerModelAppearance.FirstPerson);
         Place<PlayerInfoManager>("PlayerInfoManager");
         Place<PlayerGenerator>("PlayerGenerator");
         Place<GameManager>("GameManager");
