@@ -668,6 +668,7 @@ public class UILobbyDirector : MonoBehaviour
         SwitchView(curView, CurViewTag.ServersView);
         isSearchMode = false;
         RefreshServersUI();
+        StartCoroutine("PingAllServers");
     }
 
     public void ToSearchView()
@@ -913,6 +914,7 @@ public class UILobbyDirector : MonoBehaviour
     private void OnJoinedRoom()
     {
         isNeedDisconnect = false;
+        joinMapName = (string)PhotonNetwork.room.customProperties["map"];
         if (joinMapName != string.Empty)
         {
             WorldConfigure.MapName = joinMapName;
