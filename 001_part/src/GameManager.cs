@@ -291,7 +291,7 @@ public class GameManager : MonoBehaviour
     public void GameOver(string resultStr)
     {
         gameState = GameState.GameOver;
-        UIMessageManager.mInstance.AddOneSystemMessage(resultStr);
+        UIMessageManager.mInstance.AddOneLocalSystemMessage(resultStr);
     }
 
     public void DestoryOldMap()

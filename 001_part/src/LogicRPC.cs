@@ -225,9 +225,9 @@ public class LogicRPC : MonoBehaviour
         }
 
         //refresh player
-        PlayersManager.localPlayer.ReBuildRandomChest(posList);
-
         PlayersManager.localPlayer.ResetStaticRegisterChestData(posList);
+
+        PlayersManager.localPlayer.ReBuildRandomChest(posList);
 
 
 

@@ -70,6 +70,11 @@ public class PlayersManager :MonoBehaviour
     void Update()
     {
     }
+
+    void OnDestroy()
+    {
+        ClearData();
+    }
 	
 	public static PlayerBase CheckRaycastPlayers(Dest.Math.Segment3 ray)
 	{

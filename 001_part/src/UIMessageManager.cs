@@ -70,9 +70,13 @@ public class UIMessageManager : MonoBehaviour {
 		for(int i = 0; i < chatMsgLiveTimeList.Count; i++){
 			chatMsgLiveTimeList[i] += Time.deltaTime;
 		}
+		for(int i = 0; i < systemMsgLiveTimeList.Count; i++){
+			systemMsgLiveTimeList[i] += Time.deltaTime;
+		}
 
 		if(deltaTime > allMsgUIRefreshCycle) {
 			deltaTime = 0.0f;
+			RefreshSystemMessage();
 			RefreshChatMessage();
 		}
 
@@ -81,6 +85,28 @@ public class UIMessageManager : MonoBehaviour {
 	}
 
 	void RefreshSystemMessage(){
+
+		// delete expired message
+		for(int i = 0; i < systemMsgLiveTimeList.Count; i++){
+			if(systemMsgLiveTimeList[i] > sysMsgLiveTimeCycle) {
+				systemMsgList.RemoveAt(i);
+				systemMsgLiveTimeList.RemoveAt(i);
+				i--;
+			}
+		}
+
+		if(systemMsgReadyList.Count > 0){
+			systemMsgList.Add(systemMsgReadyList[0]);
+			systemMsgLiveTimeList.Add(0.0f);
+			systemMsgReadyList.RemoveAt(0);
+
+			if(systemMsgList.Count > systemMsgMaxNum){
+				systemMsgList.RemoveAt(0);
+				systemMsgLiveTimeList.RemoveAt(0);
+			}
+		}
+
+		systemMsgText.text = string.Join("\n", systemMsgList.ToArray());
 	}
 
 	void RefreshChatMessage(){
