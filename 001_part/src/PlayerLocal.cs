@@ -577,6 +577,8 @@ public class PlayerLocal : PlayerBase
 
             if (this.playerMotor.isShooting)
             {
+                // Read before the callbacks, which may use up the last one and empty the hand.
+                int tItemInHand = this.itemInHandNow;
                 if (this._iPlayerLocal != null)
                     this._iPlayerLocal.PlayerAttack(this.itemInHandNow);
 
@@ -689,17 +691,17 @@ public class PlayerLocal : PlayerBase
 
                 }// if (itemInHandNow == 261 || itemInHandNow == 3001)
 
-                if (itemInHandNow == 332 || itemInHandNow == 368)
+                if (tItemInHand == 332 || tItemInHand == 368)
                 {
                     //手持雪球打人
-                    Transform tool1 = SpawnAllItem(itemInHandNow, 0.08f);
+                    Transform tool1 = SpawnAllItem(tItemInHand, 0.08f);
                     if (this._iPlayerLocal != null)
                         this._iPlayerLocal.PlayerThrowSnowball(this.itemInHandNow);
                     if (tool1 != null)
                     {
                         tool1.position = mainCamera.position + mainCamera.forward + mainCamera.right * 0.2f;
                         MsgUpdatePlayer.ThrowSnowball(tool1.position, mainCamera.forward);
-                        StartCoroutine(DoThrowSnowBall(tool1, mainCamera.forward, itemInHandNow));
+                        StartCoroutine(DoThrowSnowBall(tool1, mainCamera.forward, tItemInHand));
                     }
                 }
 
@@ -818,7 +820,7 @@ public class PlayerLocal : PlayerBase
             
             // The arrow moves 20 units per second along its direction. Gravity only bends that
             // direction by 0.2 per second on y, so the arc is shallow.
-            tTransofrm.Translate(movedirection * Time.deltaTime * 20);
+            tTransofrm.Translate(movedirection * Time.deltaTime * 20, Space.World);
 
             relativePos = tTransofrm.position - lastpos;
             tTransofrm.rotation = Quaternion.LookRotation(relativePos);
@@ -906,7 +908,7 @@ public class PlayerLocal : PlayerBase
             
             lastpos = tTransofrm.position;
             
-            tTransofrm.Translate(movedirection * Time.deltaTime * 20);
+            tTransofrm.Translate(movedirection * Time.deltaTime * 20, Space.World);
             
             movedirection.y -= Time.deltaTime * 0.2f;
             
@@ -1062,21 +1064,17 @@ public class PlayerLocal : PlayerBase
             StringBuilder tInfo = new StringBuilder();
             foreach (var kvp in this._getItemsFromChestData)
             {
-                // Each chest is "x,y,z," followed by "slot,open" pairs, and the last pair ends
-                // with "|". The loop stops one short of the end so the last pair can take the "|"
-                // instead of a comma.
-                tInfo.AppendFormat("{0},{1},{2},", kvp.Key.x, kvp.Key.y, kvp.Key.z);
-                for (int i = 0; i < kvp.Value.Count - 1; i++)
+                // Each chest is "x,y,z" followed by ",slot,open" for every slot taken out of it
+                // (emptied to id 0), and ends with "|".
+                tInfo.AppendFormat("{0},{1},{2}", kvp.Key.x, kvp.Key.y, kvp.Key.z);
+                foreach (var tChest in kvp.Value)
                 {
-                    var tChest = kvp.Value[i];
                     var tChestStatus = tChest.isOpen ? 1 : 0;
-                    tInfo.AppendFormat("{0},{1},", tChest.slots[0].slot, tChestStatus);
+                    foreach (var tSlot in tChest.slots)
+                        if (tSlot.id == 0)
+                            tInfo.AppendFormat(",{0},{1}", tSlot.slot, tChestStatus);
                 }
-                // A position key is only added together with its first ChestData, so the list here
-                // is never empty.
-                var tChestEnd = kvp.Value[kvp.Value.Count - 1];
-                var tChestStatusEnd = tChestEnd.isOpen ? 1 : 0;
-                tInfo.AppendFormat("{0},{1}|", tChestEnd.slots[0].slot, tChestStatusEnd);
+                tInfo.Append("|");
             }
             // Chest updates are sent again on every read for about 2 seconds of accumulated frame
             // time, and then they are dropped.

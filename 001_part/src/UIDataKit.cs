@@ -333,9 +333,10 @@ public class UIDataKit
     public static void ChestContainerItemToBag(BagItemInfo info,Vector3i chestPos)
     {
         // The chest entry is added to the bag with no slot given and only as a non-persistent
-        // count, then removed from the chest.
+        // count, then removed from the chest, and the chest is queued for the others to see.
         BagContainer.instance.AddItemsToContainer(new Item(info.id, 0, info.num, info.durability));
         ChestsManager.DropItemsInChest(chestPos, info.index);
+        PlayersManager.localPlayer.getItemsFromChestData = ChestsManager.GetItemsInChest(chestPos);
     }
 
     /// <summary>
