@@ -95,6 +95,9 @@ public static class Scenes
         lobby.ServerBtn = new UIButton[regions.Length];
         for (int i = 0; i < regions.Length; i++)
             lobby.ServerBtn[i] = Place<UIButton>("Image Button(" + regions[i] + ")", lobby.m_ServersView.transform);
+        // Hidden until a wrong password is given.
+        lobby.m_PasswordErrorTipObj = Node("m_PasswordErrorTipObj", lobby.transform);
+        lobby.m_PasswordErrorTipObj.SetActive(false);
 
         Place<MapManager>("MapManager");
     }
