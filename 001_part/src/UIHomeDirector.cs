@@ -428,6 +428,7 @@ public class UIHomeDirector : MonoBehaviour {
         }
 
         AdsController.mInstance.InitUI();
+        RefreshRewardVideoBtns();
     }
 
     /// <summary>

@@ -365,17 +365,16 @@ public class HomeTests : TestScene
     [Fact]
     public void TheRewardVideoButtonOpensTheAdAndShowsForTheFirstTenPlays()
     {
+        for (int i = 0; i < 9; i++)
+            UserDataKit.Quit();
         Load("Home");
         Assert.Equal(1, AdsController.mInstance.initUICount);
+        Assert.True(Home.rewardVideoBtnObjects[0].activeSelf);
         Home.RewardVideobtnPressed();
         Assert.Equal(1, AdsController.mInstance.watchVideoPanelCount);
 
-        for (int i = 0; i < 9; i++)
-            UserDataKit.Quit();
-        Home.RefreshRewardVideoBtns();
-        Assert.True(Home.rewardVideoBtnObjects[0].activeSelf);
         UserDataKit.Quit();
-        Home.RefreshRewardVideoBtns();
+        Load("Home");
         Assert.False(Home.rewardVideoBtnObjects[0].activeSelf);
     }
 
