@@ -37,8 +37,13 @@ public class MapManager : MonoBehaviour {
 	}
 
 	public void DestoryManager() {
-		mInstance = null;
 		Destroy(gameObject);
+	}
+
+	void OnDestroy() {
+		if (mInstance == this) {
+			mInstance = null;
+		}
 	}
 
 	private IEnumerator WWLoadMap(UILabel loadingLabel) {
