@@ -1,17 +1,10 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class WorldTests
+public class WorldTests : TestScene
 {
-    public WorldTests()
-    {
-        StandIn.Reset();
-        StandIn.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "WorldTests-" + System.Guid.NewGuid() + ".json");
-    }
-
     // Places the world the way the boot and the lobby do, and runs frames until it has loaded.
     private static Map LoadWorld(string mapName, List<int> process = null)
     {
