@@ -3,7 +3,6 @@
 /// </summary>
 public class BagItemInfo
 {
-    public string name;
     public string logoName;
     public int index;
     public int num;
@@ -12,7 +11,6 @@ public class BagItemInfo
 
     public BagItemInfo(string name, string logoName, int index, int num, int id, int durability)
     {
-        this.name = name;
         this.logoName = logoName;
         this.index = index;
         this.num = num;

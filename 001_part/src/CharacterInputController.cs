@@ -29,7 +29,6 @@ public class CharacterInputController : MonoBehaviour
     private float verticalSpeed;
     private bool isGrounded;
     private bool isShotWaiting;
-    private bool isLongShotWaiting;
 
     private void Awake()
     {
@@ -61,14 +60,12 @@ public class CharacterInputController : MonoBehaviour
             {
                 builder.MouseButtonDown1 = false;
                 isShotWaiting = true;
-                isLongShotWaiting = true;
+                playerLocal.playerMotor.isLongShooting = true;
             }
         }
         if (isShotWaiting)
         {
             playerLocal.playerMotor.isShooting = true;
-            if (isLongShotWaiting)
-                playerLocal.playerMotor.isLongShooting = true;
             playerLocal.AttackImmediately();
         }
     }
@@ -81,10 +78,7 @@ public class CharacterInputController : MonoBehaviour
     private void LateUpdate()
     {
         if (isShotWaiting && playerLocal.playerMotor.isShooting)
-        {
             isShotWaiting = false;
-            isLongShotWaiting = false;
-        }
     }
 
     private void UpdateMoving()
@@ -137,8 +131,6 @@ public class CharacterInputController : MonoBehaviour
             verticalSpeed = 0f;
         }
         transform.position = position;
-
-        motor.isWalking = isGrounded && (joyPositionX != 0f || joyPositionY != 0f);
     }
 
     /// <summary>

@@ -18,23 +18,11 @@ public enum MiniItemID
 }
 
 /// <summary>
-/// The store's IAP buttons, named "..._N" with N the value here; SWPaymentDirector.BuyItem takes
-/// the value. 1 to 5 are store purchases, 6 to 12 are bought with coins.
+/// The store's IAP buttons are named "..._N", N being the tag that SWPaymentDirector.BuyItem takes:
+/// 1 to 5 are store purchases, 6 to 12 are bought with coins.
 /// </summary>
 public enum IAPItemTag
 {
-    Coins100 = 1,
-    Coins500 = 2,
-    ProfessionalVip1Month = 3,
-    SkillsPackage1Month = 4,
-    NameChangeCard = 5,
-    Apple = 6,
-    ApplePack = 7,
-    Porkchop = 8,
-    PorkchopPack = 9,
-    SpeedPotion = 10,
-    AttackPotion = 11,
-    DefensePotion = 12,
 }
 
 /// <summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 public class LocalPlayerMotor : PlayerMotorBase
 {
 	private bool _inFlyingMode;

@@ -5,9 +5,6 @@ public class MessageManager
 {
     public static void AddMessage(string sender, string text)
     {
-        if (UIMessageManager.mInstance != null)
-        {
-            UIMessageManager.mInstance.AddOneLocalChatMessage(sender + "^" + text);
-        }
+        UIMessageManager.mInstance.AddOneLocalChatMessage(sender + "^" + text);
     }
 }

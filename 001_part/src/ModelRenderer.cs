@@ -196,17 +196,8 @@ public class ModelRenderer : MonoBehaviour
         mesh.uv = _uvs.ToArray();
         mesh.triangles = _triangles.ToArray();
 
-        MeshFilter meshFilter = target.GetComponent<MeshFilter>();
-        if (meshFilter == null)
-        {
-            meshFilter = target.AddComponent<MeshFilter>();
-        }
-        meshFilter.sharedMesh = mesh;
-        _meshRenderer = target.GetComponent<MeshRenderer>();
-        if (_meshRenderer == null)
-        {
-            _meshRenderer = target.AddComponent<MeshRenderer>();
-        }
+        target.AddComponent<MeshFilter>().sharedMesh = mesh;
+        _meshRenderer = target.AddComponent<MeshRenderer>();
         _meshRenderer.sharedMaterial = _usedMaterial;
     }
 

@@ -4,8 +4,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Sits on sceneFadeInOutPrefab and lives across scenes. ToScene fades the screen out, loads the
-/// scene and fades the new one in. The fade is drawn by a UIPanel on the same object, if it has
-/// one.
+/// scene and fades the new one in. The fade is drawn by the UIPanel on the same object.
 /// </summary>
 public class SceneFadeInOut : MonoBehaviour
 {
@@ -24,10 +23,7 @@ public class SceneFadeInOut : MonoBehaviour
 
     void OnDestroy()
     {
-        if (mInstance == this)
-        {
-            mInstance = null;
-        }
+        mInstance = null;
     }
 
     /// <summary>
@@ -36,7 +32,7 @@ public class SceneFadeInOut : MonoBehaviour
     public void Init()
     {
         StopAllCoroutines();
-        SetAlpha(0f);
+        fadePanel.alpha = 0f;
     }
 
     public void ToScene(string sceneName)
@@ -49,26 +45,18 @@ public class SceneFadeInOut : MonoBehaviour
     {
         for (float t = 0f; t < fadeTime; t += Time.deltaTime)
         {
-            SetAlpha(t / fadeTime);
+            fadePanel.alpha = t / fadeTime;
             yield return null;
         }
-        SetAlpha(1f);
+        fadePanel.alpha = 1f;
         SceneManager.LoadScene(sceneName);
         // The load takes effect at the end of this frame.
         yield return null;
         for (float t = 0f; t < fadeTime; t += Time.deltaTime)
         {
-            SetAlpha(1f - t / fadeTime);
+            fadePanel.alpha = 1f - t / fadeTime;
             yield return null;
         }
-        SetAlpha(0f);
-    }
-
-    void SetAlpha(float alpha)
-    {
-        if (fadePanel != null)
-        {
-            fadePanel.alpha = alpha;
-        }
+        fadePanel.alpha = 0f;
     }
 }

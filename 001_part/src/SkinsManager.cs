@@ -78,10 +78,7 @@ public static class SkinsManager
     private static Texture2D GetTexture(Dictionary<string, Texture2D> textures, string name)
     {
         Texture2D texture;
-        if (textures.TryGetValue(name, out texture))
-        {
-            return texture;
-        }
-        return null;
+        textures.TryGetValue(name, out texture);
+        return texture;
     }
 }

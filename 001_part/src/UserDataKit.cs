@@ -60,7 +60,7 @@ public class UserDataKit
 
     public static void SetFieldOfView(float value)
     {
-        PlayerPrefs.SetFloat("FieldOfView", Mathf.Clamp(value, 60f, 80f));
+        PlayerPrefs.SetFloat("FieldOfView", value);
     }
 
     public static float GetSensitivity()
@@ -70,7 +70,7 @@ public class UserDataKit
 
     public static void SetSensitivity(float value)
     {
-        PlayerPrefs.SetFloat("Sensitivity", Mathf.Clamp(value, 0f, 20f));
+        PlayerPrefs.SetFloat("Sensitivity", value);
     }
 
     public static bool GetGDPRToggleStatus()
@@ -228,17 +228,11 @@ public class UserDataKit
 
     #region VIP
     /// <summary>
-    /// Drops a VIP end time that has passed, so an expired VIP starts again from zero.
+    /// Nothing to set up: an end time that has passed already counts as no VIP, and bought time
+    /// is then added from now.
     /// </summary>
     public static void InitVip()
     {
-        foreach (string key in new string[] { JOB_VIP_END_KEY, SKILL_VIP_END_KEY })
-        {
-            if (PlayerPrefs.HasKey(key) && GetVipTime(key) <= TimeSpan.Zero)
-            {
-                PlayerPrefs.SetString(key, string.Empty);
-            }
-        }
     }
 
     public static bool GetUserIsJobVIP()

@@ -6,7 +6,7 @@ using UnityEngine;
 /// JSON through JsonUtility.
 /// </summary>
 [Serializable]
-public struct Vector3i : IEquatable<Vector3i>
+public struct Vector3i
 {
     public int x;
     public int y;
@@ -26,24 +26,14 @@ public struct Vector3i : IEquatable<Vector3i>
         return new Vector3(v.x, v.y, v.z);
     }
 
-    public static bool operator ==(Vector3i a, Vector3i b)
-    {
-        return a.x == b.x && a.y == b.y && a.z == b.z;
-    }
-
-    public static bool operator !=(Vector3i a, Vector3i b)
-    {
-        return !(a == b);
-    }
-
-    public bool Equals(Vector3i other)
-    {
-        return this == other;
-    }
-
     public override bool Equals(object obj)
     {
-        return obj is Vector3i && this == (Vector3i)obj;
+        if (!(obj is Vector3i))
+        {
+            return false;
+        }
+        Vector3i other = (Vector3i)obj;
+        return x == other.x && y == other.y && z == other.z;
     }
 
     public override int GetHashCode()

@@ -17,7 +17,6 @@ public abstract class Block
     private string name;
     private int atlasId;
     private int id;
-    private int light;
     private Atlas atlas;
 
     public Block(string name, int atlas, int id, int light) : this(name, atlas, id, 0, light) { }
@@ -27,7 +26,6 @@ public abstract class Block
         this.name = name;
         this.atlasId = atlas;
         this.id = id + 256 * data;
-        this.light = light;
     }
 
     public string GetName() { return name; }

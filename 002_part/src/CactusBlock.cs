@@ -7,8 +7,6 @@ public class CactusBlock : Block
 
     public CactusBlock(string name, int atlas, int id, int light) : base(name, atlas, id, light) { }
 
-    public CactusBlock(string name, int atlas, int id, int data, int light) : base(name, atlas, id, data, light) { }
-
     public CactusBlock Side(int tile) { side = tile; return this; }
 
     public CactusBlock Top(int tile) { top = tile; return this; }

@@ -7,8 +7,6 @@ public class FluidBlock : Block
 
     public FluidBlock(string name, int atlas, int id, int light) : base(name, atlas, id, light) { }
 
-    public FluidBlock(string name, int atlas, int id, int data, int light) : base(name, atlas, id, data, light) { }
-
     public FluidBlock Face(int tile) { this.tile = tile; return this; }
 
     protected override int GetTile(int side) { return tile; }

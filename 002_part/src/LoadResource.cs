@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -42,7 +41,6 @@ public static class LoadResource
         atlasTexture.filterMode = FilterMode.Point;
         _tileRects = atlasTexture.PackTextures(textures.ToArray(), 0, 1024);
 
-        _materials.Clear();
         foreach (string path in materialNames)
         {
             Material material = (Material)Resources.Load(path, typeof(Material));

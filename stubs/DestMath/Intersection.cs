@@ -3,69 +3,49 @@ using UnityEngine;
 
 namespace Dest.Math
 {
-    public enum IntersectionTypes
-    {
-        Empty,
-        Point,
-        Segment,
-    }
-
-    // Where a segment meets a box: Point0 is where it enters (or P0 when it starts inside), Point1
-    // where it leaves; Quantity counts the points (0, 1 or 2).
+    // Where a segment meets a box: Point0 is where it enters (or P0 when it starts inside).
     public struct Segment3AAB3Intr
     {
-        public IntersectionTypes IntersectionType;
-        public int Quantity;
         public Vector3 Point0;
-        public Vector3 Point1;
     }
 
     public struct Segment3Box3Intr
     {
-        public IntersectionTypes IntersectionType;
-        public int Quantity;
         public Vector3 Point0;
-        public Vector3 Point1;
     }
 
     public static class Intersection
     {
         public static bool TestSegment3AAB3(ref Segment3 segment, ref AAB3 box)
         {
-            float t0, t1;
-            return Clip(segment.P0, segment.P1 - segment.P0, box.Min, box.Max, out t0, out t1);
+            float t0;
+            return Clip(segment.P0, segment.P1 - segment.P0, box.Min, box.Max, out t0);
         }
 
         public static bool FindSegment3AAB3(ref Segment3 segment, ref AAB3 box, out Segment3AAB3Intr info)
         {
-            float t0, t1;
+            float t0;
             info = new Segment3AAB3Intr();
-            if (!Clip(segment.P0, segment.P1 - segment.P0, box.Min, box.Max, out t0, out t1))
+            if (!Clip(segment.P0, segment.P1 - segment.P0, box.Min, box.Max, out t0))
             {
                 return false;
             }
             info.Point0 = Vector3.Lerp(segment.P0, segment.P1, t0);
-            info.Point1 = Vector3.Lerp(segment.P0, segment.P1, t1);
-            info.Quantity = t0 < t1 ? 2 : 1;
-            info.IntersectionType = t0 < t1 ? IntersectionTypes.Segment : IntersectionTypes.Point;
             return true;
         }
 
         // The segment is taken into the box's own frame, where the box is axis-aligned around the origin.
         public static bool FindSegment3Box3(ref Segment3 segment, ref Box3 box, out Segment3Box3Intr info)
         {
-            float t0, t1;
+            float t0;
             info = new Segment3Box3Intr();
             Vector3 p0 = ToBox(segment.P0 - box.Center, ref box);
             Vector3 direction = ToBox(segment.P1 - segment.P0, ref box);
-            if (!Clip(p0, direction, -box.Extents, box.Extents, out t0, out t1))
+            if (!Clip(p0, direction, -box.Extents, box.Extents, out t0))
             {
                 return false;
             }
             info.Point0 = Vector3.Lerp(segment.P0, segment.P1, t0);
-            info.Point1 = Vector3.Lerp(segment.P0, segment.P1, t1);
-            info.Quantity = t0 < t1 ? 2 : 1;
-            info.IntersectionType = t0 < t1 ? IntersectionTypes.Segment : IntersectionTypes.Point;
             return true;
         }
 
@@ -74,12 +54,12 @@ namespace Dest.Math
             return new Vector3(Vector3.Dot(v, box.Axis0), Vector3.Dot(v, box.Axis1), Vector3.Dot(v, box.Axis2));
         }
 
-        // Clips the segment origin + t * direction, t in [0, 1], to the box [min, max]; t0 and t1 are
-        // where the part inside begins and ends.
-        static bool Clip(Vector3 origin, Vector3 direction, Vector3 min, Vector3 max, out float t0, out float t1)
+        // Clips the segment origin + t * direction, t in [0, 1], to the box [min, max]; t0 is where the
+        // part inside begins.
+        static bool Clip(Vector3 origin, Vector3 direction, Vector3 min, Vector3 max, out float t0)
         {
             t0 = 0f;
-            t1 = 1f;
+            float t1 = 1f;
             for (int axis = 0; axis < 3; axis++)
             {
                 float o = origin[axis];

@@ -1,5 +1,5 @@
 // Stand-in for HOTween (Holoville's tween engine): HOTween.To runs each tween in the frame loop, moving the
-// target's property from its value at the start to the end value over the duration.
+// target's color from its value at the start to the end value over the duration.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,12 +13,13 @@ namespace Holoville.HOTween
 
     public class TweenParms
     {
-        internal readonly List<KeyValuePair<string, Plugins.PlugSetColor>> props = new List<KeyValuePair<string, Plugins.PlugSetColor>>();
+        internal readonly List<Plugins.PlugSetColor> props = new List<Plugins.PlugSetColor>();
         internal EaseType ease = EaseType.Linear;
 
+        // The plugin names the material color it tweens; propertyName is not needed for it.
         public TweenParms Prop(string propertyName, Plugins.PlugSetColor plugin)
         {
-            props.Add(new KeyValuePair<string, Plugins.PlugSetColor>(propertyName, plugin));
+            props.Add(plugin);
             return this;
         }
 
@@ -40,9 +41,9 @@ namespace Holoville.HOTween
         {
             this.duration = duration;
             ease = parms.ease;
-            foreach (var prop in parms.props)
+            foreach (Plugins.PlugSetColor prop in parms.props)
             {
-                plugins.Add(prop.Value.Bind(target, prop.Key));
+                plugins.Add(prop.Bind(target));
             }
         }
 

@@ -4,10 +4,7 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
-    // Cells per row (or per column when vertical); 0 puts every child on one line.
+    // Cells per row; 0 puts every child on one row.
     public int maxPerLine = 0;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
@@ -27,9 +24,7 @@ public class UIGrid : MonoBehaviour
         {
             int line = maxPerLine > 0 ? i / maxPerLine : 0;
             int cell = maxPerLine > 0 ? i % maxPerLine : i;
-            Vector3 pos = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * cell, 0f - cellHeight * line, 0f)
-                : new Vector3(cellWidth * line, 0f - cellHeight * cell, 0f);
+            Vector3 pos = new Vector3(cellWidth * cell, 0f - cellHeight * line, 0f);
             pos.z = children[i].localPosition.z;
             children[i].localPosition = pos;
         }

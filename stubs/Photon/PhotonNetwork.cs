@@ -104,7 +104,7 @@ public static class PhotonNetwork
         PunCore.GameVersion = gameVersion;
         PunCore.Region = PunCore.Settings.PreferredRegion;
         int session = ++PunCore.Session;
-        PunCore.Answer(() =>
+        StandIn.NextFrame(() =>
         {
             if (session != PunCore.Session)
             {
@@ -142,7 +142,7 @@ public static class PhotonNetwork
         PunCore.State = PeerStateValue.Disconnected;
         PunCore.InLobby = false;
         PunCore.OperationPending = false;
-        PunCore.Answer(() =>
+        StandIn.NextFrame(() =>
         {
             if (wasInRoom)
             {
@@ -246,7 +246,7 @@ public static class PhotonNetwork
         }
         PunCore.OperationPending = true;
         int session = PunCore.Session;
-        PunCore.Answer(() =>
+        StandIn.NextFrame(() =>
         {
             if (session != PunCore.Session)
             {

@@ -1,5 +1,5 @@
 // Stand-in for Photon PUN Classic 1.x: the in-process server that takes the Photon Cloud's place (rooms per region
-// and game version), and the local client's connection, event queue and views. Not PUN API; nothing leaves the process.
+// and game version), and the local client's connection, messages and views. Not PUN API; nothing leaves the process.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -70,12 +70,9 @@ internal static class PunCore
     /// <summary>Counts connects and disconnects, so an answer meant for an older connection is dropped.</summary>
     public static int Session;
     public static readonly Dictionary<int, PhotonView> Views = new Dictionary<int, PhotonView>();
-    // What the server sent the local client; handled at the start of the next frame.
-    static List<Action> incoming = new List<Action>();
 
     static PunCore()
     {
-        StandIn.FrameStart += DispatchIncoming;
         StandIn.FrameEnd += RunViewUpdate;
         StandIn.Resetting += Clear;
     }
@@ -99,7 +96,6 @@ internal static class PunCore
         LocalPlayer = new PhotonPlayer(string.Empty, null);
         Session++;
         Views.Clear();
-        incoming = new List<Action>();
     }
 
     #region the server
@@ -286,33 +282,13 @@ internal static class PunCore
         {
             return;
         }
-        incoming.Add(() =>
+        StandIn.NextFrame(() =>
         {
             if (CurrentRoom == room)
             {
                 action();
             }
         });
-    }
-
-    /// <summary>Queues an answer for the start of the next frame.</summary>
-    public static void Answer(Action action)
-    {
-        incoming.Add(action);
-    }
-
-    static void DispatchIncoming()
-    {
-        if (incoming.Count == 0)
-        {
-            return;
-        }
-        List<Action> batch = incoming;
-        incoming = new List<Action>();
-        foreach (Action action in batch)
-        {
-            Guarded(action, "a Photon message");
-        }
     }
 
     /// <summary>An exception in a script is printed and the frame goes on, as in Unity.</summary>

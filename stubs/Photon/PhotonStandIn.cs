@@ -47,25 +47,10 @@ public sealed class PhotonStandInPeer
 
     public CloudRegionCode Region { get; private set; }
 
-    public bool Connected { get { return connected; } }
-
-    public string Name
-    {
-        get { return name; }
-        set
-        {
-            name = value;
-            player.name = value;
-        }
-    }
+    public string Name { get { return name; } }
 
     /// <summary>The peer's player in its room (ID = actor number); outside a room a player with ID -1.</summary>
     public PhotonPlayer Player { get { return player; } }
-
-    /// <summary>The name of the peer's room, else null.</summary>
-    public string RoomName { get { return player.room != null ? player.room.Name : null; } }
-
-    public bool IsMasterClient { get { return player.isMasterClient; } }
 
     public PhotonPlayer[] PlayerList { get { return player.room != null ? player.room.Players.ToArray() : new PhotonPlayer[] { player }; } }
 
@@ -89,19 +74,6 @@ public sealed class PhotonStandInPeer
         return true;
     }
 
-    /// <summary>Joins the oldest open, visible room with room left; false when there is none.</summary>
-    public bool JoinRandomRoom()
-    {
-        ReadyForRoom();
-        PunRoom room = PunCore.RandomRoom(GameVersion, Region);
-        if (room == null)
-        {
-            return false;
-        }
-        PunCore.Enter(room, player);
-        return true;
-    }
-
     public void LeaveRoom()
     {
         if (player.room != null)
@@ -109,12 +81,6 @@ public sealed class PhotonStandInPeer
             PunCore.Leave(player);
             player = new PhotonPlayer(name, this);
         }
-    }
-
-    public void Disconnect()
-    {
-        LeaveRoom();
-        connected = false;
     }
 
     /// <summary>Sends an RPC for the view with that ID to the targets in the peer's room.</summary>

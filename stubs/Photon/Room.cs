@@ -53,15 +53,11 @@ public enum LobbyType
     Default
 }
 
+/// <summary>The server has the default lobby only.</summary>
 public class TypedLobby
 {
-    public string Name;
-    public LobbyType Type;
-
     public TypedLobby(string name, LobbyType type)
     {
-        Name = name;
-        Type = type;
     }
 }
 

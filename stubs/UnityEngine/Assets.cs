@@ -1,11 +1,11 @@
-// Stand-in for the Unity engine: asset types as data holders (Texture2D, Material, Shader, Mesh, AudioClip, TextAsset); nothing is drawn or played.
+// Stand-in for the Unity engine: asset types as data holders (Texture2D, Material, Mesh, AudioClip, TextAsset); nothing is drawn or played.
 using System;
 using System.Collections.Generic;
 using System.Text;
 
 namespace UnityEngine
 {
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+    public enum FilterMode { Point = 0, Bilinear = 1 }
 
     public abstract class Texture : Object
     {
@@ -99,22 +99,14 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Shader : Object
-    {
-        Shader(string name) { this.name = name; }
-        public static Shader Find(string name) { return new Shader(name); }
-    }
-
     public class Material : Object
     {
         readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
         readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
 
         internal Material() { }
-        public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
-            shader = source.shader;
             name = source.name;
             foreach (var kv in source.m_Colors) m_Colors[kv.Key] = kv.Value;
             foreach (var kv in source.m_Textures) m_Textures[kv.Key] = kv.Value;
@@ -122,8 +114,7 @@ namespace UnityEngine
 
         internal override Object CloneAsset() { return new Material(this); }
 
-        public Shader shader { get; set; }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Color color { get { return GetColor("_Color"); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public void SetColor(string propertyName, Color value) { m_Colors[propertyName] = value; }
@@ -153,20 +144,6 @@ namespace UnityEngine
         {
             m_Vertices = new Vector3[0]; m_Normals = new Vector3[0]; m_UV = new Vector2[0]; m_Colors = new Color[0]; m_Triangles = new int[0];
         }
-
-        public void RecalculateNormals()
-        {
-            var n = new Vector3[m_Vertices.Length];
-            int[] tris = m_Triangles;
-            for (int i = 0; i + 2 < tris.Length; i += 3)
-            {
-                Vector3 a = m_Vertices[tris[i]], b = m_Vertices[tris[i + 1]], c = m_Vertices[tris[i + 2]];
-                Vector3 f = Vector3.Cross(b - a, c - a);
-                n[tris[i]] += f; n[tris[i + 1]] += f; n[tris[i + 2]] += f;
-            }
-            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-            m_Normals = n;
-        }
     }
 
     public sealed class AudioClip : Object
@@ -178,8 +155,6 @@ namespace UnityEngine
     {
         readonly byte[] m_Bytes;
 
-        internal TextAsset() : this("") { }
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
 
         public string text
@@ -190,7 +165,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(m_Bytes, start, m_Bytes.Length - start);
             }
         }
-        public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
         public override string ToString() { return text; }
     }
 }

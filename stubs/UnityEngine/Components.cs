@@ -5,23 +5,9 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        Material m_Material;
-        bool m_Instanced;
-
         public bool enabled { get; set; } = true;
-        public Material sharedMaterial { get { return m_Material; } set { m_Material = value; } }
-
-        // As in Unity, reading material gives this renderer its own copy of the shared material.
-        public Material material
-        {
-            get
-            {
-                if (!m_Instanced && m_Material != null) m_Material = new Material(m_Material) { name = m_Material.name + " (Instance)" };
-                m_Instanced = true;
-                return m_Material;
-            }
-            set { m_Material = value; m_Instanced = true; }
-        }
+        public Material sharedMaterial { get; set; }
+        public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -29,11 +15,6 @@ namespace UnityEngine
     public sealed class MeshFilter : Component
     {
         public Mesh sharedMesh { get; set; }
-        public Mesh mesh
-        {
-            get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; }
-            set { sharedMesh = value; }
-        }
     }
 
     // A plain perspective model over the camera's rect of Screen.width x Screen.height.
@@ -86,16 +67,14 @@ namespace UnityEngine
 
     public sealed class AudioListener : Behaviour { }
 
-    // Playing is recorded: isPlaying, and StandInPlayed lists each clip started (stand-in only).
+    // Playing is recorded: StandInPlayed lists each clip started (stand-in only).
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
-        public bool isPlaying { get; private set; }
         public readonly List<AudioClip> StandInPlayed = new List<AudioClip>();
 
-        public void Play() { isPlaying = true; StandInPlayed.Add(clip); }
-        public void Stop() { isPlaying = false; }
+        public void Play() { StandInPlayed.Add(clip); }
         public void PlayOneShot(AudioClip clip) { StandInPlayed.Add(clip); }
     }
 
@@ -104,12 +83,7 @@ namespace UnityEngine
         public string text { get; set; } = "";
     }
 
-    public sealed class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-    }
+    public sealed class ParticleSystem : Component { }
 
     public sealed class GUIStyleState
     {

@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> s_Objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-        static readonly List<KeyValuePair<Object, double>> s_DestroyQueue = new List<KeyValuePair<Object, double>>();
+        static readonly List<Object> s_DestroyQueue = new List<Object>();
         internal static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
         internal static string s_ActiveScene = "";
         internal static string s_PendingScene;
@@ -57,8 +57,7 @@ namespace UnityEngine
             }
             if (type == typeof(Transform)) return go.m_Transform;
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type t in new[] { rc.m_Type0, rc.m_Type1 })
-                    if (t != null && go.GetComponent(t) == null) AddComponent(go, t);
+                if (go.GetComponent(rc.m_Type0) == null) AddComponent(go, rc.m_Type0);
             Component c = Create(type);
             c.m_GameObject = go;
             go.m_Components.Add(c);
@@ -157,20 +156,17 @@ namespace UnityEngine
         }
 
         // SendMessage to one object: every MonoBehaviour on it with a method of that name.
-        internal static bool Deliver(GameObject go, string name, object arg)
+        internal static void Deliver(GameObject go, string name, object arg)
         {
-            if (!go.IsAlive || !go.activeInHierarchy) return false;
-            bool any = false;
+            if (!go.IsAlive || !go.activeInHierarchy) return;
             foreach (Component c in go.m_Components.ToArray())
             {
                 if (!(c is MonoBehaviour mb) || !mb.IsAlive) continue;
                 MethodInfo m = FindMethod(mb.GetType(), name, arg);
                 if (m == null) continue;
-                any = true;
                 try { m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg }); }
                 catch (TargetInvocationException e) { Report(e.InnerException, mb, name); }
             }
-            return any;
         }
 
         // ---- coroutines ----
@@ -183,7 +179,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_Owner = owner, m_Root = routine, m_MethodName = methodName };
+            var co = new Coroutine { m_Owner = owner, m_MethodName = methodName };
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Advance(co);
@@ -245,16 +241,15 @@ namespace UnityEngine
 
         // ---- destroy ----
 
-        internal static void QueueDestroy(Object obj, float delay)
+        internal static void QueueDestroy(Object obj)
         {
-            s_DestroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.s_Time + delay));
+            s_DestroyQueue.Add(obj);
         }
 
         static void ProcessDestroyQueue()
         {
-            var due = new List<Object>();
-            for (int i = 0; i < s_DestroyQueue.Count; i++)
-                if (s_DestroyQueue[i].Value <= Time.s_Time + 1e-6) { due.Add(s_DestroyQueue[i].Key); s_DestroyQueue.RemoveAt(i--); }
+            var due = new List<Object>(s_DestroyQueue);
+            s_DestroyQueue.Clear();
             foreach (Object o in due) if (o.IsAlive) DestroyNow(o);
         }
 
@@ -299,7 +294,7 @@ namespace UnityEngine
 
         // ---- Instantiate ----
 
-        internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original)
         {
             if ((object)original == null || !original.IsAlive) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.m_GameObject;
@@ -314,20 +309,6 @@ namespace UnityEngine
             GameObject root = CopyTree(src, map, pairs);
             root.m_Name = src.m_Name + "(Clone)";
             foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
-
-            Transform t = root.m_Transform;
-            if (position.HasValue)
-            {
-                t.SetParentRaw(parent);
-                t.position = position.Value;
-                t.rotation = rotation.Value;
-            }
-            else if (parent != null)
-            {
-                Vector3 pos = src.m_Transform.position; Quaternion rot = src.m_Transform.rotation;
-                t.SetParentRaw(parent);
-                if (worldStays) { t.position = pos; t.rotation = rot; }
-            }
 
             if (s_Placed != null)
             {
@@ -476,7 +457,6 @@ namespace UnityEngine
         static Object Placeholder(Type type, string name, GameObject owner)
         {
             if (type.Assembly != typeof(Object).Assembly) return null;
-            if (type == typeof(Texture)) type = typeof(Texture2D);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 if (type.IsAbstract || IsEngineBase(type)) return null;
@@ -487,7 +467,6 @@ namespace UnityEngine
             }
             if (type.IsAbstract || type == typeof(Object)) return null;
             if (type == typeof(Texture2D)) return new Texture2D(2, 2) { name = name };
-            if (type == typeof(Shader)) return Shader.Find(name);
             if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
             var asset = (Object)Activator.CreateInstance(type, true);
             asset.name = name;

@@ -9,17 +9,15 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        static readonly JsonSerializerOptions s_Options = MakeOptions(false);
-        static readonly JsonSerializerOptions s_Pretty = MakeOptions(true);
+        static readonly JsonSerializerOptions s_Options = MakeOptions();
 
-        static JsonSerializerOptions MakeOptions(bool indented)
+        static JsonSerializerOptions MakeOptions()
         {
             var resolver = new DefaultJsonTypeInfoResolver();
             resolver.Modifiers.Add(FieldsOnly);
             return new JsonSerializerOptions
             {
                 IncludeFields = true,
-                WriteIndented = indented,
                 NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals,
                 TypeInfoResolver = resolver,
             };
@@ -47,33 +45,16 @@ namespace UnityEngine
             }
         }
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null) return "";
-            return JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? s_Pretty : s_Options);
+            return JsonSerializer.Serialize(obj, obj.GetType(), s_Options);
         }
 
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-        public static object FromJson(string json, Type type)
+        public static T FromJson<T>(string json)
         {
-            if (string.IsNullOrEmpty(json)) return null;
-            return JsonSerializer.Deserialize(json, type, s_Options);
-        }
-
-        // sets only the fields present in the JSON
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
-            using (JsonDocument doc = JsonDocument.Parse(json))
-                foreach (JsonProperty prop in doc.RootElement.EnumerateObject())
-                    for (Type t = objectToOverwrite.GetType(); t != null && t != typeof(object); t = t.BaseType)
-                    {
-                        FieldInfo f = t.GetField(prop.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                        if (f == null || Engine.NotSerialized(f) || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
-                        f.SetValue(objectToOverwrite, prop.Value.Deserialize(f.FieldType, s_Options));
-                        break;
-                    }
+            if (string.IsNullOrEmpty(json)) return default(T);
+            return JsonSerializer.Deserialize<T>(json, s_Options);
         }
     }
 }

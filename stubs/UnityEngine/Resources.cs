@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources, reading the files under <output>/Resources (text, prefab JSON, blank textures, materials, clips).
+// Stand-in for the Unity engine: Resources, reading the files under <output>/Resources (text, prefab JSON, blank textures, materials).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,26 +10,20 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        static readonly string[] TextExtensions = { ".json", ".txt", ".bytes", ".csv", ".xml" };
-        static readonly string[] TextureExtensions = { ".png", ".jpg", ".jpeg" };
-        static readonly string[] AudioExtensions = { ".wav", ".mp3", ".ogg" };
+        static readonly string[] TextExtensions = { ".json", ".txt", ".bytes" };
         static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
 
         static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (string.IsNullOrEmpty(path)) return null;
             string dir = ResolveDir(Path.GetDirectoryName(path.Replace('\\', '/')));
             if (dir == null) return null;
             string stem = Path.GetFileName(path);
-            var candidates = Directory.GetFiles(dir).Where(f => !f.EndsWith(".meta", StringComparison.Ordinal)).ToList();
-            var matches = candidates.Where(f => Path.GetFileNameWithoutExtension(f) == stem).ToList();
-            if (matches.Count == 0) matches = candidates.Where(f => string.Equals(Path.GetFileNameWithoutExtension(f), stem, StringComparison.OrdinalIgnoreCase)).ToList();
-            foreach (string file in matches.OrderBy(Rank))
+            foreach (string file in Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f) == stem))
             {
                 Object o = FromFile(file, systemTypeInstance);
                 if ((object)o != null) return o;
@@ -37,7 +31,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
         public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
@@ -46,7 +39,6 @@ namespace UnityEngine
             var result = new List<Object>();
             foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
             {
-                if (file.EndsWith(".meta", StringComparison.Ordinal)) continue;
                 Object o = FromFile(file, systemTypeInstance);
                 if ((object)o != null) result.Add(o);
             }
@@ -60,31 +52,14 @@ namespace UnityEngine
 
         internal static void Clear() { s_Loaded.Clear(); }
 
-        static int Rank(string file)
-        {
-            string ext = Path.GetExtension(file).ToLowerInvariant();
-            return ext == ".prefab" ? 0 : TextExtensions.Contains(ext) ? 1 : TextureExtensions.Contains(ext) ? 2 : ext == ".mat" ? 3 : 4;
-        }
-
-        // folder under Resources, matched exactly or else ignoring case
+        // folder under Resources
         static string ResolveDir(string relative)
         {
-            string dir = Root;
-            if (!Directory.Exists(dir)) return null;
-            if (string.IsNullOrEmpty(relative)) return dir;
-            foreach (string part in relative.Split('/'))
-            {
-                if (part.Length == 0) continue;
-                string next = Path.Combine(dir, part);
-                if (!Directory.Exists(next))
-                    next = Directory.GetDirectories(dir).FirstOrDefault(d => string.Equals(Path.GetFileName(d), part, StringComparison.OrdinalIgnoreCase));
-                if (next == null) return null;
-                dir = next;
-            }
-            return dir;
+            string dir = Path.Combine(Root, relative);
+            return Directory.Exists(dir) ? dir : null;
         }
 
-        // the asset in a file, when it is (or holds) the type asked for; loaded once and kept
+        // the asset in a file, when it is of the type asked for; loaded once and kept
         static Object FromFile(string file, Type type)
         {
             if (!s_Loaded.TryGetValue(file, out Object asset))
@@ -94,9 +69,7 @@ namespace UnityEngine
                 asset.name = Path.GetFileNameWithoutExtension(file);
                 s_Loaded[file] = asset;
             }
-            if (type.IsInstanceOfType(asset)) return asset;
-            if (asset is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
-            return null;
+            return type.IsInstanceOfType(asset) ? asset : null;
         }
 
         static Object Read(string file)
@@ -104,9 +77,8 @@ namespace UnityEngine
             string ext = Path.GetExtension(file).ToLowerInvariant();
             if (ext == ".prefab") return ReadPrefab(file);
             if (TextExtensions.Contains(ext)) return new TextAsset(File.ReadAllBytes(file));
-            if (TextureExtensions.Contains(ext)) return ReadTexture(file);
+            if (ext == ".png") return ReadTexture(file);
             if (ext == ".mat") return new Material();
-            if (AudioExtensions.Contains(ext)) return new AudioClip();
             return null;
         }
 
@@ -124,33 +96,19 @@ namespace UnityEngine
             return new Texture2D(Math.Max(w, 1), Math.Max(h, 1));
         }
 
-        // Prefab JSON: {"name":"X","tag":"Untagged","position":[x,y,z],"components":["TypeName",...],"children":[ ... ]}
-        // (optional: "active", "layer", "rotation" as Euler angles, "scale"). The result is a template outside the scene.
+        // Prefab JSON: {"name":"X","tag":"Untagged","position":[x,y,z],"components":["TypeName",...],"children":[ ... ]}.
+        // The result is a template outside the scene, as StandIn.Prefab makes one.
         static GameObject ReadPrefab(string file)
         {
             using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
-            {
-                Engine.s_AssetDepth++;
-                try
-                {
-                    GameObject root = BuildNode(doc.RootElement, file);
-                    foreach (GameObject go in root.transform.Tree().ToList())
-                        foreach (Component c in go.m_Components.ToArray()) Engine.Fill(c);
-                    return root;
-                }
-                finally { Engine.s_AssetDepth--; }
-            }
+                return StandIn.Prefab(Path.GetFileNameWithoutExtension(file), root => BuildNode(root, doc.RootElement, file));
         }
 
-        static GameObject BuildNode(JsonElement e, string file)
+        static void BuildNode(GameObject go, JsonElement e, string file)
         {
-            var go = new GameObject(e.TryGetProperty("name", out JsonElement n) ? n.GetString() : Path.GetFileNameWithoutExtension(file));
+            if (e.TryGetProperty("name", out JsonElement n)) go.name = n.GetString();
             if (e.TryGetProperty("tag", out JsonElement tag)) go.tag = tag.GetString();
-            if (e.TryGetProperty("layer", out JsonElement layer)) go.layer = layer.ValueKind == JsonValueKind.String ? LayerMask.NameToLayer(layer.GetString()) : layer.GetInt32();
-            if (e.TryGetProperty("active", out JsonElement active)) go.m_ActiveSelf = active.GetBoolean();
             if (e.TryGetProperty("position", out JsonElement p)) go.transform.localPosition = Vec(p);
-            if (e.TryGetProperty("rotation", out JsonElement r)) go.transform.localEulerAngles = Vec(r);
-            if (e.TryGetProperty("scale", out JsonElement s)) go.transform.localScale = Vec(s);
             if (e.TryGetProperty("components", out JsonElement comps))
                 foreach (JsonElement c in comps.EnumerateArray())
                 {
@@ -160,8 +118,11 @@ namespace UnityEngine
                 }
             if (e.TryGetProperty("children", out JsonElement children))
                 foreach (JsonElement c in children.EnumerateArray())
-                    BuildNode(c, file).transform.SetParentRaw(go.transform);
-            return go;
+                {
+                    var child = new GameObject(Path.GetFileNameWithoutExtension(file));
+                    child.transform.SetParentRaw(go.transform);
+                    BuildNode(child, c, file);
+                }
         }
 
         static Vector3 Vec(JsonElement a)
@@ -172,29 +133,16 @@ namespace UnityEngine
             return v;
         }
 
-        // a component type by full or short name, in any loaded assembly
+        // a component type by its full name, in any loaded assembly
         internal static Type FindType(string name)
         {
             if (s_Types.TryGetValue(name, out Type found)) return found;
-            Assembly entry = Assembly.GetEntryAssembly();
-            if (entry != null)
-                foreach (AssemblyName an in entry.GetReferencedAssemblies())
-                    try { Assembly.Load(an); } catch (Exception) { }
-            Assembly[] all = AppDomain.CurrentDomain.GetAssemblies();
-            foreach (Assembly a in all)
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 found = a.GetType(name, false);
                 if (found != null && typeof(Component).IsAssignableFrom(found)) break;
                 found = null;
             }
-            if (found == null)
-                foreach (Assembly a in all)
-                {
-                    Type[] types;
-                    try { types = a.GetTypes(); } catch (ReflectionTypeLoadException ex) { types = ex.Types.Where(x => x != null).ToArray(); }
-                    found = types.FirstOrDefault(x => x.Name == name && typeof(Component).IsAssignableFrom(x));
-                    if (found != null) break;
-                }
             if (found != null) s_Types[name] = found;
             return found;
         }

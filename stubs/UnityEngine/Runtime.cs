@@ -5,13 +5,12 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double s_Time, s_Unscaled, s_LevelLoadTime;
+        internal static double s_Time, s_LevelLoadTime;
         internal static float s_DeltaTime;
         internal static int s_FrameCount;
 
         public static float time { get { return (float)s_Time; } }
         public static float deltaTime { get { return s_DeltaTime; } }
-        public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
         public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
         public static int frameCount { get { return s_FrameCount; } }
         public static float timeScale { get; set; } = 1f;
@@ -19,14 +18,13 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             s_FrameCount++;
-            s_Unscaled += dt;
             s_DeltaTime = dt * timeScale;
             s_Time += s_DeltaTime;
         }
 
         internal static void Reset()
         {
-            s_Time = s_Unscaled = s_LevelLoadTime = 0;
+            s_Time = s_LevelLoadTime = 0;
             s_DeltaTime = 0f;
             s_FrameCount = 0;
             timeScale = 1f;
@@ -86,7 +84,6 @@ namespace UnityEngine
         public static ILogger unityLogger { get; internal set; } = new Logger();
 
         public static void Log(object message) { unityLogger.Log(LogType.Log, message); }
-        public static void LogFormat(string format, params object[] args) { unityLogger.Log(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { unityLogger.Log(LogType.Warning, message); }
         public static void LogError(object message) { unityLogger.Log(LogType.Error, message); }
     }

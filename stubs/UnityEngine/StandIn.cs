@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the driver (not Unity API) that the example and the tests use in place of the Unity player.
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -7,6 +8,7 @@ namespace UnityEngine
     public static class StandIn
     {
         static string s_PlayerPrefsPath;
+        static List<Action> s_NextFrame = new List<Action>();
 
         // A scene is the action that places its objects and components (Awake/OnEnable follow when it returns).
         public static void RegisterScene(string name, Action build) { Engine.s_Scenes[name] = build; }
@@ -14,7 +16,7 @@ namespace UnityEngine
         // Loads at once: destroys every object not kept by DontDestroyOnLoad, then runs the scene's build.
         public static void LoadScene(string name) { Engine.LoadSceneNow(name); }
 
-        // One frame: time advances, FrameStart, Start, Update, coroutines, LateUpdate, (OnGUI), FrameEnd, destroys, pending scene load.
+        // One frame: time advances, stand-ins' answers, FrameStart, Start, Update, coroutines, LateUpdate, (OnGUI), FrameEnd, destroys, pending scene load.
         public static void Step(float deltaTime = 1f / 30f) { Engine.Step(deltaTime); }
 
         public static void Run(int frames, float deltaTime = 1f / 30f)
@@ -31,17 +33,18 @@ namespace UnityEngine
             {
                 var root = new GameObject(name);
                 build?.Invoke(root);
-                foreach (GameObject go in new System.Collections.Generic.List<GameObject>(root.transform.Tree()))
+                foreach (GameObject go in new List<GameObject>(root.transform.Tree()))
                     foreach (Component c in go.m_Components.ToArray()) Engine.Fill(c);
                 return root;
             }
             finally { Engine.s_AssetDepth--; }
         }
 
-        // Destroys every object, clears pending loads and loaded resources, puts time back to 0, then fires Resetting.
+        // Destroys every object, clears pending loads, pending answers and loaded resources, puts time back to 0, then fires Resetting.
         public static void Reset()
         {
             Engine.Reset();
+            s_NextFrame.Clear();
             Resources.Clear();
             PlayerPrefs.Unload();
             Input.mousePosition = Vector3.zero;
@@ -73,7 +76,21 @@ namespace UnityEngine
         public static event Action FrameEnd;
         public static event Action Resetting;
 
-        internal static void RaiseFrameStart() { FrameStart?.Invoke(); }
+        // What a stand-in service (the Photon server, the app store) answers runs at the start of the next frame;
+        // an exception in it is printed and the frame goes on.
+        internal static void NextFrame(Action answer) { s_NextFrame.Add(answer); }
+
+        internal static void RaiseFrameStart()
+        {
+            List<Action> due = s_NextFrame;
+            s_NextFrame = new List<Action>();
+            foreach (Action answer in due)
+            {
+                try { answer(); }
+                catch (Exception e) { Console.Error.WriteLine("Exception in a stand-in's answer: " + e); }
+            }
+            FrameStart?.Invoke();
+        }
         internal static void RaiseFrameEnd() { FrameEnd?.Invoke(); }
     }
 }

@@ -25,7 +25,7 @@ namespace UnityEngine.Purchasing
     }
 
     // A product's id in each store, keyed by store name.
-    public class IDs : IEnumerable<KeyValuePair<string, string>>
+    public class IDs : IEnumerable
     {
         readonly Dictionary<string, string> storeIds = new Dictionary<string, string>();
 
@@ -43,14 +43,9 @@ namespace UnityEngine.Purchasing
             return storeIds.TryGetValue(store, out id) ? id : null;
         }
 
-        public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
-        {
-            return storeIds.GetEnumerator();
-        }
-
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return GetEnumerator();
+            return storeIds.GetEnumerator();
         }
     }
 
@@ -71,7 +66,7 @@ namespace UnityEngine.Purchasing
         {
             string storeId = storeIDs != null ? storeIDs.Get(StandInStore.Name) : null;
             products.RemoveAll(p => p.id == id);
-            products.Add(new ProductDefinition(id, storeId ?? id, type));
+            products.Add(new ProductDefinition(id, storeId ?? id));
             return this;
         }
     }

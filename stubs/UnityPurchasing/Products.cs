@@ -1,5 +1,4 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): products, purchase events and the reasons a store gives.
-using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
@@ -7,27 +6,23 @@ namespace UnityEngine.Purchasing
     {
         public string id { get; private set; }
         public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
 
-        public ProductDefinition(string id, string storeSpecificId, ProductType type)
+        public ProductDefinition(string id, string storeSpecificId)
         {
             this.id = id;
             this.storeSpecificId = storeSpecificId;
-            this.type = type;
         }
     }
 
     public class Product
     {
         public ProductDefinition definition { get; private set; }
-        public bool availableToPurchase { get; private set; }
         // The store's proof of the last purchase; null until one went through.
         public string receipt { get; internal set; }
 
-        internal Product(ProductDefinition definition, bool availableToPurchase)
+        internal Product(ProductDefinition definition)
         {
             this.definition = definition;
-            this.availableToPurchase = availableToPurchase;
         }
     }
 
@@ -66,7 +61,6 @@ namespace UnityEngine.Purchasing
     public enum PurchaseProcessingResult
     {
         Complete,
-        Pending,
     }
 
     public enum PurchaseFailureReason

@@ -1,7 +1,6 @@
 // Stand-in for the app store behind Unity IAP (not Unity API): answers on the next frame, declines every
 // payment, and takes a payment only for the one purchase after a test's own MarkNextPurchasePaid call.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
@@ -10,16 +9,13 @@ namespace UnityEngine.Purchasing
         // The store the stand-in plays: product ids are looked up under this name.
         public const string Name = GooglePlay.Name;
 
-        static List<Action> pending = new List<Action>();
         static bool nextPurchasePaid;
         static int transactions;
 
         static StandInStore()
         {
-            StandIn.FrameStart += Deliver;
             StandIn.Resetting += () =>
             {
-                pending.Clear();
                 nextPurchasePaid = false;
                 transactions = 0;
             };
@@ -29,25 +25,6 @@ namespace UnityEngine.Purchasing
         public static void MarkNextPurchasePaid()
         {
             nextPurchasePaid = true;
-        }
-
-        internal static void Later(Action answer)
-        {
-            pending.Add(answer);
-        }
-
-        static void Deliver()
-        {
-            if (pending.Count == 0)
-            {
-                return;
-            }
-            List<Action> now = pending;
-            pending = new List<Action>();
-            foreach (Action answer in now)
-            {
-                answer();
-            }
         }
 
         internal class Controller : IStoreController, IExtensionProvider, IAppleExtensions
@@ -70,11 +47,11 @@ namespace UnityEngine.Purchasing
                 {
                     nextPurchasePaid = false;
                 }
-                Later(() =>
+                StandIn.NextFrame(() =>
                 {
                     if (product == null)
                     {
-                        listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, productId, ProductType.Consumable), false), PurchaseFailureReason.ProductUnavailable);
+                        listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, productId)), PurchaseFailureReason.ProductUnavailable);
                     }
                     else if (paid)
                     {
@@ -97,7 +74,7 @@ namespace UnityEngine.Purchasing
             // Nothing was ever bought in this store, so there is nothing to restore.
             public void RestoreTransactions(Action<bool> callback)
             {
-                Later(() => callback(true));
+                StandIn.NextFrame(() => callback(true));
             }
         }
     }

@@ -41,10 +41,10 @@ namespace UnityEngine.Purchasing
             var products = new List<Product>();
             foreach (ProductDefinition definition in builder.products)
             {
-                products.Add(new Product(definition, true));
+                products.Add(new Product(definition));
             }
             var controller = new StandInStore.Controller(listener, new ProductCollection(products.ToArray()));
-            StandInStore.Later(() =>
+            StandIn.NextFrame(() =>
             {
                 if (products.Count == 0)
                 {
