@@ -1064,12 +1064,14 @@ public class PlayerLocal : PlayerBase
             StringBuilder tInfo = new StringBuilder();
             foreach (var kvp in this._getItemsFromChestData)
             {
-                // Each chest is "x,y,z" followed by ",slot,open" for every slot taken out of it
+                // Each chest is "x,y,z" followed by ",-1,open" (slot -1 empties nothing, so an open
+                // with nothing taken is seen too) and ",slot,open" for every slot taken out of it
                 // (emptied to id 0), and ends with "|".
                 tInfo.AppendFormat("{0},{1},{2}", kvp.Key.x, kvp.Key.y, kvp.Key.z);
                 foreach (var tChest in kvp.Value)
                 {
                     var tChestStatus = tChest.isOpen ? 1 : 0;
+                    tInfo.AppendFormat(",-1,{0}", tChestStatus);
                     foreach (var tSlot in tChest.slots)
                         if (tSlot.id == 0)
                             tInfo.AppendFormat(",{0},{1}", tSlot.slot, tChestStatus);

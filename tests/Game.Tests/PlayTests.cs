@@ -119,6 +119,8 @@ public class PlayTests : TestScene
         Tap();
         Assert.True(UIGameDirector.mInstance.m_ChestView.activeSelf);
         Assert.True(chest.isOpen);
+        StandIn.Run(6);
+        Assert.Equal(at + "-1,1|", ChestSync());
         BagItemInfo taken = UIGameDirector.mInstance.chestItemObj[1].GetComponent<UIBagItem>().info;
         Assert.Equal(chest.slots[1].id, taken.id);
 
@@ -128,11 +130,11 @@ public class PlayTests : TestScene
         Assert.Equal(taken.id, BagContainer.instance.GetItemAtSlot(0).id);
         Assert.Equal(0, chest.slots[1].count);
         StandIn.Run(6);
-        Assert.Equal(at + "1,1|", ChestSync());
+        Assert.Equal(at + "-1,1,1,1|", ChestSync());
         UIGameDirector.mInstance.ChestToRootView();
         Assert.False(UIGameDirector.mInstance.m_ChestView.activeSelf);
         StandIn.Run(6);
-        Assert.Equal(at + "1,0,1,0|", ChestSync());
+        Assert.Equal(at + "-1,0,1,0,-1,0,1,0|", ChestSync());
 
         // The peer takes slot 0: it is open to the peer until the peer closes it.
         SendPeerState(new Vector3(28f, 4.5f, 28f), chest: at + "0,1|");
