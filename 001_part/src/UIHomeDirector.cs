@@ -279,11 +279,10 @@ public class UIHomeDirector : MonoBehaviour {
     }
 
     public void UnlockSkin() {
-        // The 50 coins are taken first and the balance is checked afterwards; on failure they are
-        // added back, so a balance of exactly 50 counts as too little because the check needs more
-        // than zero left.
+        // The 50 coins are taken first and the balance is checked afterwards; if it went below
+        // zero they are added back.
         UserDataKit.SubNewCoins(50);
-        if(UserDataKit.GetNewCoins() > 0) {
+        if(UserDataKit.GetNewCoins() >= 0) {
             // Indexes AllSkinNameList with the same skinIndex used for
             // m_SkinManager.m_SkinTextures, so both lists must hold the skins in the same order
             // and have the same count.
@@ -582,9 +581,10 @@ public class UIHomeDirector : MonoBehaviour {
 
     #region GameData界面
     public void DeleteGameData() {
-        // Removes every PlayerPrefs key, then reloads the Home scene so Awake rebuilds state from
-        // empty saved data.
+        // Removes every PlayerPrefs key and empties the inventory in memory, then reloads the Home
+        // scene so Awake rebuilds state from empty saved data.
         PlayerPrefs.DeleteAll();
+        InventoryContainer.instance.Initialize();
         SceneManager.LoadScene("Home");
     }
     #endregion

@@ -202,6 +202,7 @@ public class iCloudDataManager : MonoBehaviour
             PlayerPrefs.SetFloat(key, val);
             Debug.Log(string.Format("set:{0}-->{1}", key, val));
         }
+        InventoryContainer.instance.Initialize();
 	}
 
 

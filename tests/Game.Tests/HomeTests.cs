@@ -162,18 +162,18 @@ public class HomeTests : TestScene
         Assert.True(Home.m_UnlockSkin.activeSelf);
         Assert.False(Home.m_EquipSkin.activeSelf);
 
-        // Exactly 50 coins is too few: they are given back and the tip fades in and out.
-        UserDataKit.AddNewCoins(50);
+        // 49 coins are too few: they are given back and the tip fades in and out; exactly 50 are enough.
+        UserDataKit.AddNewCoins(49);
         Home.UnlockSkin();
         StandIn.Run(10);
-        Assert.Equal(50, UserDataKit.GetNewCoins());
+        Assert.Equal(49, UserDataKit.GetNewCoins());
         Assert.False(UserDataKit.GetSkinUnlocked("Skin_2"));
         Assert.InRange(Home.purchaseInfoLabel.alpha, 0.1f, 0.9f);
 
-        UserDataKit.AddNewCoins(10);
+        UserDataKit.AddNewCoins(1);
         Home.UnlockSkin();
         StandIn.Step();
-        Assert.Equal(10, UserDataKit.GetNewCoins());
+        Assert.Equal(0, UserDataKit.GetNewCoins());
         Assert.True(UserDataKit.GetSkinUnlocked("Skin_2"));
         Assert.False(Home.m_UnlockSkin.activeSelf);
         Assert.True(Home.m_EquipSkin.activeSelf);
@@ -327,16 +327,22 @@ public class HomeTests : TestScene
     [Fact]
     public void DataUploadedToTheCloudComesBackOnDownloadAndAutoUploadRunsAtStart()
     {
-        UserDataKit.AddNewCoins(42);
+        UserDataKit.AddNewCoins(62);
         UserDataKit.SetPlayerName("Kim");
         Load("Home");
+        int potions = CountOf(803), strength = CountOf(802);
+        Press(12);
         Setting.ManualUploadDataBtnPressed();
 
+        // What was bought after the upload is gone from the inventory once the upload comes back.
+        Press(11);
         PlayerPrefs.DeleteAll();
         Assert.Equal(0, UserDataKit.GetNewCoins());
         Setting.DownloadDataBtnPressed();
         Assert.Equal(42, UserDataKit.GetNewCoins());
         Assert.Equal("Kim", UserDataKit.GetPlayerName());
+        Assert.Equal(potions + 1, CountOf(803));
+        Assert.Equal(strength, CountOf(802));
 
         Setting.AutoUploadDataToggleValueChanged(Toggle(true));
         UserDataKit.AddNewCoins(8);
@@ -350,8 +356,9 @@ public class HomeTests : TestScene
     public void DeletingTheGameDataClearsItAndReloadsHomeAsOnAFirstRun()
     {
         UserDataKit.SetGDPRToggleStatus(true);
-        UserDataKit.AddNewCoins(42);
+        UserDataKit.AddNewCoins(62);
         Load("Home");
+        Press(12);
         UIHomeDirector before = Home;
 
         Home.DeleteGameData();
@@ -360,6 +367,12 @@ public class HomeTests : TestScene
         Assert.NotSame(before, Home);
         Assert.Equal(0, UserDataKit.GetNewCoins());
         Assert.Equal(UIHomeDirector.CurViewTag.ImportantNoticeView, Home.curView);
+        Assert.All(InventoryContainer.instance.GetItems(), item => Assert.Equal(0, item.id));
+
+        // The next purchase saves only itself.
+        UserDataKit.AddNewCoins(20);
+        Press(12);
+        Assert.Equal("0\t803\t1\t30\t,", PlayerPrefs.GetString("NewInventory"));
     }
 
     [Fact]
