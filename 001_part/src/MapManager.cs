@@ -26,7 +26,7 @@ public class MapManager : MonoBehaviour {
 	/// </summary>
 	public void LoadMapNewRound(UILabel loadingLabel) {
 		WorldGenerator.mInstance.LoadWorld();
-		StartCoroutine(ShowLoadProcess(loadingLabel));
+		StartCoroutine(WWLoadMapNewRound(loadingLabel));
 	}
 
 	public void DestoryMap() {
@@ -62,6 +62,13 @@ public class MapManager : MonoBehaviour {
 		yield return ShowLoadProcess(loadingLabel);
 
 		PhotonNetwork.LoadLevel("Game");
+	}
+
+	// Once loaded, the waiting screen of the first entry comes back, with the Start button.
+	private IEnumerator WWLoadMapNewRound(UILabel loadingLabel) {
+		yield return ShowLoadProcess(loadingLabel);
+		UIGameDirector.mInstance.ToRootView();
+		UIGameDirector.mInstance.startBtnObj.SetActive(true);
 	}
 
 	private IEnumerator ShowLoadProcess(UILabel loadingLabel) {

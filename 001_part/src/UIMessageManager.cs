@@ -144,6 +144,7 @@ public class UIMessageManager : MonoBehaviour {
 
 				// press exit button
 				if(chatMsgList[i] == "[FFD700][System]: Exit now.[-]"){
+					ClearChatMsgList();
 					UIGameDirector.mInstance.ExitBtnPress();
 					return;
 				}

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -150,6 +151,24 @@ public class RoundTests : TestScene
     }
 
     [Fact]
+    public void TheNewRoundLoadsBackToTheWaitingScreenAndStartsAgain()
+    {
+        PhotonStandInPeer bob = RoundSetup.StartPlaying("Bob")[0];
+        RoundSetup.SendState(bob, new Vector3(10, 4.5f, 10), PlayerStatus.Flying);
+        RoundSetup.RunUntil(() => GameManager.instance.gameState == GameState.GameOver, "over", 60);
+        RoundSetup.RunUntil(() => GameManager.instance.gameState == GameState.Waiting, "waiting", 1500);
+        RoundSetup.RunUntil(() => WorldGenerator.GetLoadMapProcess() == 100, "reloaded", 300);
+        StandIn.Run(15);
+
+        // Two players in a room of 16 are below the auto-start threshold: the master presses Start.
+        UIGameDirector ui = UIGameDirector.mInstance;
+        Assert.Equal(new[] { true, false, true, true, true }, new[] { ui.m_RootView, ui.m_LoadingView, ui.easyTouchNode, ui.WaitPlayerCountBG, ui.startBtnObj }.Select(o => o.activeSelf));
+        RoundSetup.SendState(bob, new Vector3(10, 4.5f, 10), PlayerStatus.Waiting);
+        ui.StartBtnPressed();
+        RoundSetup.RunUntil(() => GameManager.instance.gameState == GameState.Playing, "playing round 2", 900);
+    }
+
+    [Fact]
     public void ChatReachesEveryClientColoursSystemLinesAndExpires()
     {
         RoundSetup.EnterGame();
@@ -280,5 +299,22 @@ public class RoundTests : TestScene
         StandIn.Run(2);
         Assert.Equal(1, PlayersManager.allPlayersCount);
         Assert.Equal("1/" + PhotonNetwork.room.maxPlayers, UIGameDirector.mInstance.WaitPlayerCount.text);
+    }
+
+    [Fact]
+    public void TheExitNoticeExitsOnceWithoutAnError()
+    {
+        RoundSetup.StartPlaying("Bob");
+        // The stand-in prints exceptions of the scripts to standard error.
+        var errors = new StringWriter();
+        TextWriter stderr = System.Console.Error;
+        System.Console.SetError(errors);
+        try
+        {
+            PhotonNetwork.Disconnect();
+            RoundSetup.RunUntil(() => SceneManager.GetActiveScene().name == "Lobby", "back in the lobby", 400);
+        }
+        finally { System.Console.SetError(stderr); }
+        Assert.DoesNotContain("Exception", errors.ToString());
     }
 }
