@@ -734,7 +734,7 @@ public class PlayerLocal : PlayerBase
                             Vector3 poss = (Vector3)cubeHit;
                             // As with digging, stepping forward selects the block that was hit,
                             // which is the one removed below.
-                            poss += tRay.direction * 0.01f;
+                            poss += ray.direction * 0.01f;
                             int xx = Mathf.RoundToInt(poss.x);
                             int yy = Mathf.RoundToInt(poss.y);
                             int zz = Mathf.RoundToInt(poss.z);
@@ -758,7 +758,7 @@ public class PlayerLocal : PlayerBase
                             Vector3 pos = (Vector3)cubeHit;
                             // Here the nudge goes backwards, so the point lands in the empty cell
                             // in front of the hit face, where the new block is placed.
-                            pos -= tRay.direction * 0.01f;
+                            pos -= ray.direction * 0.01f;
                             int x = Mathf.RoundToInt(pos.x);
                             int y = Mathf.RoundToInt(pos.y);
                             int z = Mathf.RoundToInt(pos.z);

@@ -136,6 +136,7 @@ public class UIGameDirector : MonoBehaviour
     
     public void ToRootView()
     {
+        CloseChest();
         SwitchView(curView, CurViewTag.RootView);
     }
     public void ChestToRootView()

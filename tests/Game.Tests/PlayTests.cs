@@ -99,6 +99,26 @@ public class PlayTests : TestScene
         Assert.True(map.GetBlock(7, 6, 10).IsEmpty());
     }
 
+    [Fact]
+    public void WithThePointerOffCentreALongPressDigsTheGroundBlockItPointsAtAndATapBuildsOnTop()
+    {
+        StartRound(new Vector3(28f, 4.5f, 28f));
+        Map map = player.mapData;
+        // Looking a little up; the pointer low on the screen, on the top faces of grass blocks (y = 4) ahead.
+        Stand(new Vector3(16f, 4.5f, 16f), 0f, -10f);
+        Hold(new Item(3, 0, 2));
+
+        Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(17f, 4.5f, 22f));
+        LongPress();
+        Assert.True(map.GetBlock(17, 4, 22).IsEmpty());
+        Assert.Equal(new[] { "0\t17\t4\t22\t" }, Received("MsgRemoveBlock"));
+
+        Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(15f, 4.5f, 22f));
+        Tap();
+        Assert.Equal(2, map.GetBlock(15, 4, 22).id);
+        Assert.Equal(3, map.GetBlock(15, 5, 22).id);
+    }
+
     // The chest part (field 17) of the local player's last state that reached the peer.
     string ChestSync()
     {
@@ -147,6 +167,26 @@ public class PlayTests : TestScene
         SendPeerState(new Vector3(28f, 4.5f, 28f), chest: at + "0,0|");
         StandIn.Run(6);
         Assert.False(chest.isOpen);
+    }
+
+    [Fact]
+    public void AChestStillOpenWhenGetKitsComesIsClosedHereAndForThePeerAndOpensAgain()
+    {
+        StartRound(new Vector3(28f, 4.5f, 28f));
+        Vector3i pos = RegisterChest.ChestsPositionList[RegisterChest.ChestsPositionList.Count - 1];
+        ChestData chest = ChestsManager.GetItemsInChest(pos);
+        Stand(new Vector3(pos.x, 4.5f, pos.z + 2.5f), 180f, 30f);
+        RoundSetup.RunUntil(() => LogicPhotonStream.mInstance.playTime == 19, "at 19 s of play");
+        Tap();
+        Assert.True(chest.isOpen);
+
+        RoundSetup.RunUntil(() => GameManager.instance.gamePlayingState == GamePlayingState.GetKits, "in GetKits");
+        Assert.False(UIGameDirector.mInstance.m_ChestView.activeSelf);
+        Assert.False(chest.isOpen);
+        StandIn.Run(6);
+        Assert.Equal(pos.x + "," + pos.y + "," + pos.z + ",-1,0,-1,0|", ChestSync());
+        Tap();
+        Assert.True(UIGameDirector.mInstance.m_ChestView.activeSelf);
     }
 
     // Field 15 (the hits) of the local player's last state that reached the peer.
