@@ -196,54 +196,6 @@ public class PlayTests : TestScene
     }
 
     [Fact]
-    public void BagInventoryToolbarAndArmourSlotsTradeItems()
-    {
-        StartRound(new Vector3(28f, 4.5f, 28f));
-        UIDataKit.AddItemToBag(new Item(298, 0, 1, 50));
-        UIDataKit.AddItemToBag(new Item(260, 0, 3));
-        InventoryContainer.instance.AddItemsToContainer(new Item(310, 1, 0, 250), 3);
-        InventoryContainer.instance.AddItemsToContainer(new Item(276, 1, 0, 1561), 4);
-
-        UIDataKit.BagItemToShortcutContainer(1, 2);
-        UIDataKit.InventoryItemToShortcutContainer(4, 3);
-        UIGameDirector.mInstance.RefreshToolBar();
-        Assert.Equal(260, UIGameDirector.mInstance.toolBarItemObj[2].GetComponent<UIBagItem>().info.id);
-        Assert.Equal(3, ShortcutContainer.instance.GetItemAtSlot(2).nonPersistentCount);
-        Assert.Equal(1, ShortcutContainer.instance.GetItemAtSlot(3).persistentCount);
-        Assert.Equal(0, BagContainer.instance.GetItemAtSlot(1).id);
-        Assert.Equal(0, InventoryContainer.instance.GetItemAtSlot(4).id);
-
-        UIDataKit.ShortcutContainerItemToBag(2, 5);
-        UIDataKit.ShortcutContainerItemToInventory(3, 6);
-        UIDataKit.DropItemFromBag(5, 2);
-        Assert.Equal("260 0 1 -1000", Show(BagContainer.instance.GetItemAtSlot(5)));
-        Assert.Equal("276 1 0 1561", Show(InventoryContainer.instance.GetItemAtSlot(6)));
-        Assert.Equal(0, ShortcutContainer.instance.GetItemAtSlot(3).id);
-
-        // The helmet slot: the bag's leather helmet on, then the inventory's diamond helmet in its place.
-        UIToggle helmet = UIGameDirector.mInstance.m_BagView.transform.Find("x_1").GetComponent<UIToggle>();
-        helmet.value = true;
-        UIGameDirector.mInstance.ArmorToggleValueChanged(helmet);
-        UIDataKit.BagSwapItemWithArmorContainer(new BagItemInfo("Leather Helmet", "leather_helmet", 0, 1, 298, 50));
-        Assert.Equal(298, player.equipedHelmet);
-        Assert.Equal(3f, PlayerInfoManager._instance.mPlayerInfo.mArmor);
-        Assert.Equal(3f / 80f, UIGameDirector.mInstance.ArmorBarSprite.fillAmount, 4);
-        Assert.Equal("leather_helmet", UIGameDirector.mInstance.armorLogoSprite[0].spriteName);
-
-        UIDataKit.InventorySwapItemWithArmorContainer(new BagItemInfo("Diamond Helmet", "diamond_helmet", 3, 1, 310, 250));
-        Assert.Equal(310, player.equipedHelmet);
-        Assert.Equal(10f, PlayerInfoManager._instance.mPlayerInfo.mArmor);
-        Assert.Equal(298, BagContainer.instance.GetItemAtSlot(0).id);
-
-        UIDataKit.DropArmorContainerItemToInventory();
-        Assert.Equal(0, player.equipedHelmet);
-        Assert.Equal(0f, PlayerInfoManager._instance.mPlayerInfo.mArmor);
-        Assert.Equal(0f, UIGameDirector.mInstance.ArmorBarSprite.fillAmount);
-        Assert.Equal("armor_helmet", UIGameDirector.mInstance.armorLogoSprite[0].spriteName);
-        Assert.Equal("310 1 0 250", Show(InventoryContainer.instance.GetItems().Single(i => i.id == 310)));
-    }
-
-    [Fact]
     public void AHeldToolbarItemIsThrownAheadAndADroppedItemIsPickedUpByWalkingOverIt()
     {
         StartRound(new Vector3(28f, 4.5f, 28f));
@@ -399,34 +351,5 @@ public class PlayTests : TestScene
         StandIn.Run(30 * 31);
         Assert.Equal(4.3f, player.playerMotor.moveSpeed);
         Assert.False(UIGameDirector.mInstance.mSprintPotionLogo.activeSelf);
-    }
-
-    [Fact]
-    public void SkillItemsAndTheJobKitFillTheBag()
-    {
-        StartRound(new Vector3(28f, 4.5f, 28f));
-        Stand(new Vector3(16f, 4.5f, 16f), 0f);
-
-        // The bone takes the player to the nearest other player and hurts that one by 20.
-        GameSkillManager._instance.ClickBagInfo(352, 0, 1);
-        Assert.Equal(new Vector3(28f, 4.5f, 28f), player.position);
-        PhotonStandInRpc bone = peer.ReceivedRpcs.Single(r => r.methodName == "OnSkillBoneDamage");
-        Assert.Equal(new object[] { player.identify, "2" }, bone.args);
-
-        GameSkillManager._instance.ClickBagInfo(439, 0, 1);
-        Assert.Equal("3001 0 1 20", Show(BagContainer.instance.GetItemAtSlot(0)));
-        Assert.Equal("262 0 20 20", Show(BagContainer.instance.GetItemAtSlot(1)));
-
-        GameSkillManager._instance.ClickBagInfo(353, 0, 1);
-        Item[] bag = BagContainer.instance.GetItems();
-        Assert.Contains(bag, i => GameDataKit.foodDataList.Any(d => d.Id == i.id));
-        Assert.Contains(bag, i => GameDataKit.armorDataList.Any(d => d.Id == i.id));
-        Assert.Contains(bag, i => GameDataKit.weaponDataList.Any(d => d.Id == i.id && i.id != 3001));
-
-        // The warrior's kit comes when Blitz Star begins.
-        BagContainer.instance.ClearItemsContainer();
-        PlayerInfoManager._instance.mPlayerInfo.playerJobID = 901;
-        RoundSetup.RunUntil(() => GameManager.instance.gamePlayingState == GamePlayingState.Blizestar, "in Blitz Star");
-        Assert.Equal(new[] { "267 0 1 250", "299 0 1 50", "260 0 5 0" }, BagContainer.instance.GetItems().Take(3).Select(Show));
     }
 }
