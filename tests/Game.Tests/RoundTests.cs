@@ -287,7 +287,16 @@ public class RoundTests : TestScene
         RoundSetup.RunUntil(() => Chat.Contains("Disconnected. Exit in 5 seconds."), "counting down", 150);
         Assert.Equal(played, UserDataKit.GetGameTime());
         RoundSetup.RunUntil(() => Chat.Contains("Disconnected. Exit in 1 seconds."), "at the last second", 150);
-        RoundSetup.RunUntil(() => SceneManager.GetActiveScene().name == "Lobby", "back in the lobby", 100);
+        // The exit runs once: the stand-in prints exceptions of the scripts to standard error.
+        var errors = new StringWriter();
+        TextWriter stderr = System.Console.Error;
+        System.Console.SetError(errors);
+        try
+        {
+            RoundSetup.RunUntil(() => SceneManager.GetActiveScene().name == "Lobby", "back in the lobby", 100);
+        }
+        finally { System.Console.SetError(stderr); }
+        Assert.DoesNotContain("Exception", errors.ToString());
 
         Assert.Null(GameObject.FindWithTag("Map"));
         Assert.Equal(played, UserDataKit.GetGameTime());
@@ -301,20 +310,4 @@ public class RoundTests : TestScene
         Assert.Equal("1/" + PhotonNetwork.room.maxPlayers, UIGameDirector.mInstance.WaitPlayerCount.text);
     }
 
-    [Fact]
-    public void TheExitNoticeExitsOnceWithoutAnError()
-    {
-        RoundSetup.StartPlaying("Bob");
-        // The stand-in prints exceptions of the scripts to standard error.
-        var errors = new StringWriter();
-        TextWriter stderr = System.Console.Error;
-        System.Console.SetError(errors);
-        try
-        {
-            PhotonNetwork.Disconnect();
-            RoundSetup.RunUntil(() => SceneManager.GetActiveScene().name == "Lobby", "back in the lobby", 400);
-        }
-        finally { System.Console.SetError(stderr); }
-        Assert.DoesNotContain("Exception", errors.ToString());
-    }
 }
