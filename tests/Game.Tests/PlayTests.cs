@@ -146,7 +146,7 @@ public class PlayTests : TestScene
 
         // Taken some time after the open, so that only the take tells the peer of it.
         StandIn.Run(320);
-        UIDataKit.ChestContainerItemToBag(taken, pos);
+        UIGameDirector.mInstance.chestItemObj[1].GetComponent<UIBagItem>().OnClick();
         Assert.Equal(taken.id, BagContainer.instance.GetItemAtSlot(0).id);
         Assert.Equal(0, chest.slots[1].count);
         StandIn.Run(6);
