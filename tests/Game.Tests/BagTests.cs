@@ -50,13 +50,6 @@ public class BagTests : TestScene
         return item.id + " " + item.persistentCount + " " + item.nonPersistentCount + " " + item.durability;
     }
 
-    // A field of the local player's last state that reached the peer.
-    string Synced(int field)
-    {
-        string players = peer.ReceivedRpcs.Last(r => r.methodName == "OnMsgUpdatePlayers").args[0] as string;
-        return players.Split('\n')[1].Split('\t')[field];
-    }
-
     [Fact]
     public void TappedChestLootGoesToTheBagAndThePeerSeesThoseSlotsGone()
     {
@@ -82,7 +75,7 @@ public class BagTests : TestScene
         Assert.Equal(0, ui.chestItemObj[taken[1]].GetComponent<UIBagItem>().info.id);
         StandIn.Run(6);
         string at = pos.x + "," + pos.y + "," + pos.z + ",";
-        Assert.Equal(at + "-1,1,0,1,2,1,-1,1,0,1,2,1|", Synced(17));
+        Assert.Equal(at + "-1,1,0,1,2,1,-1,1,0,1,2,1|", RoundSetup.Synced(peer, 17));
     }
 
     [Fact]
@@ -134,7 +127,7 @@ public class BagTests : TestScene
         Assert.Equal(8f / 80f, ui.ArmorBarSprite.fillAmount, 4);
         Assert.Equal("leather_chestplate", ui.armorLogoSprite[1].spriteName);
         StandIn.Run(6);
-        Assert.Equal("299", Synced(19));
+        Assert.Equal("299", RoundSetup.Synced(peer, 19));
 
         TapCell(ui.inventoryItemObj, 2);
         Assert.Equal(311, player.equipedChestplate);

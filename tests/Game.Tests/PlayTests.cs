@@ -122,8 +122,7 @@ public class PlayTests : TestScene
     // The chest part (field 17) of the local player's last state that reached the peer.
     string ChestSync()
     {
-        string players = Received("OnMsgUpdatePlayers").Last();
-        return players.Split('\n')[1].Split('\t')[17];
+        return RoundSetup.Synced(peer, 17);
     }
 
     [Fact]
@@ -212,7 +211,7 @@ public class PlayTests : TestScene
         Assert.Equal(276, dropped.item.id);
         Assert.InRange((dropped.position - player.position - Vector3.up * 0.4f).magnitude, 1.9f, 2.1f);
         StandIn.Run(6);
-        string drops = Received("OnMsgUpdatePlayers").Last().Split('\n')[1].Split('\t')[12];
+        string drops = RoundSetup.Synced(peer, 12);
         Assert.StartsWith("0," + dropped.position.x + "," + dropped.position.y + "," + dropped.position.z + ",276,0,1,1561", drops);
 
         // The peer drops 5 persistent apples at (16, 4.8, 14), behind the local player, who walks back over them.
@@ -223,7 +222,7 @@ public class PlayTests : TestScene
         EasyTouchMoveController.mInstance.MoveEnd();
         Assert.Equal("260 5 0 -1000", Show(InventoryContainer.instance.GetItems().Single(i => i.id == 260)));
         StandIn.Run(6);
-        Assert.Equal("2,3|", Received("OnMsgUpdatePlayers").Last().Split('\n')[1].Split('\t')[13]);
+        Assert.Equal("2,3|", RoundSetup.Synced(peer, 13));
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -83,6 +84,13 @@ public static class RoundSetup
         properties.Add("map", map);
         peer.CreateRoom(roomName, new RoomOptions { isOpen = true, isVisible = true, maxPlayers = 8, customRoomProperties = properties });
         return peer;
+    }
+
+    /// <summary>A field of the local player's state in the last OnMsgUpdatePlayers that reached the peer.</summary>
+    public static string Synced(PhotonStandInPeer peer, int field)
+    {
+        string players = (string)peer.ReceivedRpcs.Last(r => r.methodName == "OnMsgUpdatePlayers").args[0];
+        return players.Split('\n')[1].Split('\t')[field];
     }
 
     /// <summary>Steps frames of deltaTime until the condition holds (at most the given number).</summary>
