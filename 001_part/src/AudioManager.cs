@@ -24,11 +24,11 @@ public class AudioManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Any instance that is destroyed clears mInstance, whether or not it is the registered one.
+    /// Only the registered instance clears mInstance when it is destroyed.
     /// </summary>
     private void OnDestroy()
     {
-        if (mInstance != null)
+        if (mInstance == this)
         {
             mInstance = null;
         }

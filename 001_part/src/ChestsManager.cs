@@ -74,15 +74,15 @@ public class ChestsManager
     }
 
     /// <summary>
-    /// An unknown position returns a new ChestData that is not stored, so changes to it are not
-    /// kept.
+    /// An unknown position returns a new empty ChestData at that position that is not stored, so
+    /// changes to it are not kept.
     /// </summary>
     public static ChestData GetItemsInChest(Vector3i chestPos)
     {
         if (!_tempChestsData.ContainsKey(chestPos))
         {
             Debug.Log("chestPos not exist " + chestPos.ToString());
-            return new ChestData();
+            return new ChestData(chestPos, new ChestSlotData[0]);
         }
         return _tempChestsData[chestPos];
     }

@@ -32,8 +32,9 @@ public class FramesPerSecond : MonoBehaviour
 	void Update () 
 	{
 		timeleft -= Time.deltaTime;
-		// Adds the instant frame rate scaled by timeScale, so a paused game (timeScale 0) adds 0.
-		accum += Time.timeScale/Time.deltaTime;
+		// Adds the instant frame rate scaled by timeScale, so a paused game (timeScale 0, and so
+		// deltaTime 0) adds 0.
+		accum += Time.deltaTime > 0 ? Time.timeScale/Time.deltaTime : 0;
 		++frames;
 
 		if (timeleft <= 0.0)

@@ -326,9 +326,8 @@ public class GameDataKit
             }
             if (itemDataString.AttackSpeed != string.Empty)
             {
-                // float.Parse uses the current culture, so a decimal point may be read differently
-                // on a device whose locale uses a comma.
-                itemData.AttackSpeed = float.Parse(itemDataString.AttackSpeed);
+                // The table writes a decimal point whatever the device's locale.
+                itemData.AttackSpeed = float.Parse(itemDataString.AttackSpeed, System.Globalization.CultureInfo.InvariantCulture);
             }
             if (itemDataString.Hp != string.Empty)
             {
@@ -346,6 +345,7 @@ public class GameDataKit
             }
             itemData.ProfessionalItems = itemDataString.ProfessionalItems;
             itemData.Comments = itemDataString.Comments;
+            itemData.Description = itemDataString.Description;
         }
         return itemData;
     }

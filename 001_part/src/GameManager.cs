@@ -410,7 +410,7 @@ public class GameManager : MonoBehaviour
         path = "Prefabs/DeathMatch_" + mapName;
         GameObject birthPointObj = (GameObject)Resources.Load(path);
         int row = birthPointObj.transform.childCount;
-        int index = UnityEngine.Random.Range(0 ,row - 1);
+        int index = UnityEngine.Random.Range(0 ,row);
 
         PlayerGenerator.mInstance.SetPlayerSpawnPosition(birthPointObj.transform.GetChild(index).transform.position);
 

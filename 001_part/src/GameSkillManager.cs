@@ -80,7 +80,7 @@ public class GameSkillManager : MonoBehaviour {
         //item id
         for (int i = 0; i < SugarCount; i++)
         {
-            int random = UnityEngine.Random.Range(0 ,len - 1);
+            int random = UnityEngine.Random.Range(0 ,len);
             int id = foodList[random].Id;
             int count = UnityEngine.Random.Range(2, 4);
 
@@ -92,7 +92,7 @@ public class GameSkillManager : MonoBehaviour {
         //item id
         for (int i = 0; i < 5; i++)
         {
-            int random = UnityEngine.Random.Range(0, armerLen - 1);
+            int random = UnityEngine.Random.Range(0, armerLen);
             int id = armorList[random].Id;
             int count = UnityEngine.Random.Range(2, 4);
 
@@ -104,7 +104,7 @@ public class GameSkillManager : MonoBehaviour {
         //item id
         for (int i = 0; i < 5; i++)
         {
-            int random = UnityEngine.Random.Range(0, swordLen - 1);
+            int random = UnityEngine.Random.Range(0, swordLen);
             int id = swordList[random].Id;
             int count = UnityEngine.Random.Range(2, 4);
 

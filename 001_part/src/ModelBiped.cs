@@ -784,7 +784,7 @@ public class ModelBiped : MonoBehaviour
                 }
             }
 
-            _anim = Time.deltaTime / 0.035f;
+            _anim += Time.deltaTime / 0.035f;
 
             this.updateSwing();
             this._onGround = this.getSwingProgress(0.01f);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Text;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 public class MsgUpdatePlayers : Photon.MonoBehaviour
@@ -81,8 +82,8 @@ public class MsgUpdatePlayers : Photon.MonoBehaviour
 	{
 		StringBuilder sb = new StringBuilder();
 		
-		sb.AppendFormat("{0}\t{1}\t{2}\t", tpositon.x, tpositon.y,  tpositon.z);
-		sb.AppendFormat("{0}\t{1}\t{2}\t", tforward.x, tforward.y,  tforward.z);
+		sb.AppendFormat(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t", tpositon.x, tpositon.y,  tpositon.z);
+		sb.AppendFormat(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t", tforward.x, tforward.y,  tforward.z);
 		
 		object[] args = {sb.ToString()};
 		_networkView.RPC("OnThrowSnowball",PhotonTargets.Others,args);
@@ -92,9 +93,9 @@ public class MsgUpdatePlayers : Photon.MonoBehaviour
 	{
 		StringBuilder sb = new StringBuilder();
 		
-		sb.AppendFormat("{0}\t{1}\t{2}\t", tpositon.x, tpositon.y,  tpositon.z);
-		sb.AppendFormat("{0}\t{1}\t{2}\t", tforward.x, tforward.y,  tforward.z);
-		sb.AppendFormat("{0}\t{1}\t{2}\t{3}\t", trotation.x, trotation.y,  trotation.z,trotation.w);
+		sb.AppendFormat(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t", tpositon.x, tpositon.y,  tpositon.z);
+		sb.AppendFormat(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t", tforward.x, tforward.y,  tforward.z);
+		sb.AppendFormat(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t{3}\t", trotation.x, trotation.y,  trotation.z,trotation.w);
 		
 		object[] args = {sb.ToString()};
 		_networkView.RPC("OnShootArrow",PhotonTargets.Others,args);
@@ -105,7 +106,7 @@ public class MsgUpdatePlayers : Photon.MonoBehaviour
 		StringBuilder sb = new StringBuilder();
 		
 		sb.AppendFormat("{0}\t", playerID);
-		sb.AppendFormat("{0}\t{1}\t{2}\t", tmovedirection.x, tmovedirection.y,  tmovedirection.z);
+		sb.AppendFormat(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t", tmovedirection.x, tmovedirection.y,  tmovedirection.z);
 		
 		object[] args = {sb.ToString()};
 		_networkView.RPC("OnBeatBack",PhotonTargets.Others,args);

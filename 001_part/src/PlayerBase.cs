@@ -7,6 +7,7 @@ using Dest.Math;
 using Holoville.HOTween;
 using Holoville.HOTween.Plugins;
 using UnityEngine;
+using System.Globalization;
 
 public abstract class PlayerBase : MonoBehaviour
 {
@@ -398,19 +399,18 @@ public abstract class PlayerBase : MonoBehaviour
 		{
 			// The field order here must match the indices read in the setter. The free-text fields
 			// (nickName, skinName, chatMessage and the item, arrow and hit strings) must not
-			// contain a tab, or every later field shifts. Numbers are formatted with the current
-			// culture, and the setter parses them with the current culture, so both ends must
-			// share a decimal separator.
+			// contain a tab, or every later field shifts. Numbers are written and read with the
+			// invariant culture, so every device uses a decimal point.
 			StringBuilder stringBuilder = new StringBuilder();
-			stringBuilder.AppendFormat("{0}\t{1}\t{2}\t", this.position.x, this.position.y, this.position.z);
-			stringBuilder.AppendFormat("{0}\t{1}\t{2}\t{3}\t", new object[]
+			stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t", this.position.x, this.position.y, this.position.z);
+			stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t{3}\t", new object[]
 			{
 				this.rotation.x,
 				this.rotation.y,
 				this.rotation.z,
 				this.rotation.w
 			});
-			stringBuilder.AppendFormat("{0}\t", this.pictch);
+			stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "{0}\t", this.pictch);
 			// Flags travel as 0 or 1. The setter treats any value other than 1 as false.
 			stringBuilder.AppendFormat("{0}\t", (!this.playerMotor.isShooting) ? 0 : 1);
 			stringBuilder.AppendFormat("{0}\t{1}\t", this.nickName, this.skinName);
@@ -448,7 +448,7 @@ public abstract class PlayerBase : MonoBehaviour
 			float px, py, pz, rx, ry, rz, rw, pitch;
 			// Every numeric field is parsed before any state is assigned, so a message with one
 			// bad number leaves the player completely unchanged rather than half-updated.
-			if (!float.TryParse(array[0], out px) || !float.TryParse(array[1], out py) || !float.TryParse(array[2], out pz) || !float.TryParse(array[3], out rx) || !float.TryParse(array[4], out ry) || !float.TryParse(array[5], out rz) || !float.TryParse(array[6], out rw) || !float.TryParse(array[7], out pitch))
+			if (!float.TryParse(array[0], NumberStyles.Float, CultureInfo.InvariantCulture, out px) || !float.TryParse(array[1], NumberStyles.Float, CultureInfo.InvariantCulture, out py) || !float.TryParse(array[2], NumberStyles.Float, CultureInfo.InvariantCulture, out pz) || !float.TryParse(array[3], NumberStyles.Float, CultureInfo.InvariantCulture, out rx) || !float.TryParse(array[4], NumberStyles.Float, CultureInfo.InvariantCulture, out ry) || !float.TryParse(array[5], NumberStyles.Float, CultureInfo.InvariantCulture, out rz) || !float.TryParse(array[6], NumberStyles.Float, CultureInfo.InvariantCulture, out rw) || !float.TryParse(array[7], NumberStyles.Float, CultureInfo.InvariantCulture, out pitch))
 			{
 				return;
 			}

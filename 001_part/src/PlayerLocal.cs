@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
+using System.Globalization;
 
 public class PlayerLocal : PlayerBase
 {
@@ -258,7 +259,7 @@ public class PlayerLocal : PlayerBase
             for(int i = 0; i < this._dropedIetmsToGroundData.Count; ++i)
             {
                 var tDropInfo = this._dropedIetmsToGroundData[i];
-                tInfo.AppendFormat("{0},{1},{2},{3},{4},{5},{6},{7}",
+                tInfo.AppendFormat(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},{6},{7}",
                     tDropInfo.index, tDropInfo.position.x, tDropInfo.position.y, tDropInfo.position.z,
                     tDropInfo.item.id, tDropInfo.item.persistentCount, tDropInfo.item.nonPersistentCount, tDropInfo.item.durability);
                 if (i != this._dropedIetmsToGroundData.Count - 1)
@@ -1122,7 +1123,7 @@ public class PlayerLocal : PlayerBase
                 var tPos = this._shootedArrowsOnBlocksData[i].arrow.position;
                 var tDir = this._shootedArrowsOnBlocksData[i].direction;
                 var tRotation = this._shootedArrowsOnBlocksData[i].arrow.rotation;
-                tInfo.AppendFormat("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}", 
+                tInfo.AppendFormat(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}", 
                     tPos.x, tPos.y, tPos.z, 
                     tDir.x, tDir.y, tDir.z,
                     tRotation.x, tRotation.y, tRotation.z, tRotation.w);

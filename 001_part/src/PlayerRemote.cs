@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Cache;
 using Dest.Math;
+using System.Globalization;
 
 public class PlayerRemote : PlayerBase {
   #region save data members
@@ -21,7 +22,7 @@ public class PlayerRemote : PlayerBase {
   private bool _isVisible = true;
   #endregion
 
-  static float timecontinued = 0;
+  float timecontinued = 0;
 
   public void Start() {
     xform.position = position;
@@ -116,7 +117,7 @@ public class PlayerRemote : PlayerBase {
         if (lines.Length % 8 == 0) {
           for (int i = 0; i < lines.Length; i += 8) {
             int uid = int.Parse(lines[i]);
-            Vector3 pos = new Vector3(float.Parse(lines[i + 1]), float.Parse(lines[i + 2]), float.Parse(lines[i + 3]));
+            Vector3 pos = new Vector3(float.Parse(lines[i + 1], CultureInfo.InvariantCulture), float.Parse(lines[i + 2], CultureInfo.InvariantCulture), float.Parse(lines[i + 3], CultureInfo.InvariantCulture));
             Item item = new Item(int.Parse(lines[i + 4]), int.Parse(lines[i + 5]), int.Parse(lines[i + 6]), int.Parse(lines[i + 7]));
 
             this.SpawnItemOnGround(uid, item, pos);
@@ -403,12 +404,12 @@ public class PlayerRemote : PlayerBase {
     set {
       if (!string.IsNullOrEmpty(value)) {
         string[] data = value.Split(new char[] { ',' });
-        if (data.Length % 6 == 0) {
-          for (int i = 0; i < data.Length; i += 6) {
-            Vector3 hitpos = new Vector3(float.Parse(data[0]), float.Parse(data[1]), float.Parse(data[2]));
-            Vector3 tDirtError = new Vector3(float.Parse(data[3]), float.Parse(data[4]), float.Parse(data[5]));
+        if (data.Length % 10 == 0) {
+          for (int i = 0; i < data.Length; i += 10) {
+            Vector3 hitpos = new Vector3(float.Parse(data[i], CultureInfo.InvariantCulture), float.Parse(data[i + 1], CultureInfo.InvariantCulture), float.Parse(data[i + 2], CultureInfo.InvariantCulture));
+            Vector3 tDirtError = new Vector3(float.Parse(data[i + 3], CultureInfo.InvariantCulture), float.Parse(data[i + 4], CultureInfo.InvariantCulture), float.Parse(data[i + 5], CultureInfo.InvariantCulture));
 
-            ShootArrowAtBlock(hitpos, tDirtError, new Quaternion(float.Parse(data[6]), float.Parse(data[7]), float.Parse(data[8]), float.Parse(data[9])));
+            ShootArrowAtBlock(hitpos, tDirtError, new Quaternion(float.Parse(data[i + 6], CultureInfo.InvariantCulture), float.Parse(data[i + 7], CultureInfo.InvariantCulture), float.Parse(data[i + 8], CultureInfo.InvariantCulture), float.Parse(data[i + 9], CultureInfo.InvariantCulture)));
           }
         }
       }
@@ -436,8 +437,8 @@ public class PlayerRemote : PlayerBase {
   public override void DoMovingObjectSnowBall(string parameter) {
     char[] tSplitError = new char[] { '\t' };
     string[] datas = parameter.Split(tSplitError);
-    Vector3 startpos = new Vector3(float.Parse(datas[0]), float.Parse(datas[1]), float.Parse(datas[2]));
-    Vector3 movedirection = new Vector3(float.Parse(datas[3]), float.Parse(datas[4]), float.Parse(datas[5]));
+    Vector3 startpos = new Vector3(float.Parse(datas[0], CultureInfo.InvariantCulture), float.Parse(datas[1], CultureInfo.InvariantCulture), float.Parse(datas[2], CultureInfo.InvariantCulture));
+    Vector3 movedirection = new Vector3(float.Parse(datas[3], CultureInfo.InvariantCulture), float.Parse(datas[4], CultureInfo.InvariantCulture), float.Parse(datas[5], CultureInfo.InvariantCulture));
     Transform prefab = ItemsManager.SpawnItem((int)MiniItemID.Snowball, 0, 0.08f);
     if (prefab != null) {
       prefab.position = startpos;
@@ -448,9 +449,9 @@ public class PlayerRemote : PlayerBase {
   public override void DoMovingObjectShootArrow(string parameter) {
     char[] tSplitError = new char[] { '\t' };
     string[] datas = parameter.Split(tSplitError);
-    Vector3 startpos = new Vector3(float.Parse(datas[0]), float.Parse(datas[1]), float.Parse(datas[2]));
-    Vector3 movedirection = new Vector3(float.Parse(datas[3]), float.Parse(datas[4]), float.Parse(datas[5]));
-    Quaternion rotation = new Quaternion(float.Parse(datas[6]), float.Parse(datas[7]), float.Parse(datas[8]), float.Parse(datas[9]));
+    Vector3 startpos = new Vector3(float.Parse(datas[0], CultureInfo.InvariantCulture), float.Parse(datas[1], CultureInfo.InvariantCulture), float.Parse(datas[2], CultureInfo.InvariantCulture));
+    Vector3 movedirection = new Vector3(float.Parse(datas[3], CultureInfo.InvariantCulture), float.Parse(datas[4], CultureInfo.InvariantCulture), float.Parse(datas[5], CultureInfo.InvariantCulture));
+    Quaternion rotation = new Quaternion(float.Parse(datas[6], CultureInfo.InvariantCulture), float.Parse(datas[7], CultureInfo.InvariantCulture), float.Parse(datas[8], CultureInfo.InvariantCulture), float.Parse(datas[9], CultureInfo.InvariantCulture));
     Transform prefab = ItemsManager.SpawnItem((int)MiniItemID.Arrow, 0, 0.08f);
     if (prefab != null) {
       prefab.position = startpos;

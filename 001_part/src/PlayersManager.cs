@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Dest.Math;
+using System.Globalization;
 
 public class PlayersManager :MonoBehaviour
 {
@@ -265,7 +266,7 @@ public class PlayersManager :MonoBehaviour
 		char[] charSeparators = new char[] { '\t' }; 
 		string[] strsplit = parameter.Split(charSeparators);
 
-		Vector3 sendpos = new Vector3(float.Parse(strsplit[1]), 0, float.Parse(strsplit[3]));
+		Vector3 sendpos = new Vector3(float.Parse(strsplit[1], CultureInfo.InvariantCulture), 0, float.Parse(strsplit[3], CultureInfo.InvariantCulture));
 
 		if(PhotonNetwork.player.ID.ToString()==strsplit[0])
 		{

@@ -17,7 +17,7 @@ public class TapManager : MonoBehaviour
 		builder = (Builder)UnityEngine.Object.FindObjectOfType(typeof(Builder));
 	}
 
-	private void OnDestory()
+	private void OnDestroy()
 	{
 		mInstance = null;
 	}

@@ -46,4 +46,17 @@ public class ToolClass
         }
         return result;
     }
+
+    /// <summary>
+    /// What a room lists for its password: the SHA-256 (hex) of the room name and the password, so the lobby never
+    /// carries the password itself. No password gives the empty string.
+    /// </summary>
+    public static string HashPassword(string roomName, string password)
+    {
+        if (string.IsNullOrEmpty(password))
+        {
+            return string.Empty;
+        }
+        return System.Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(roomName + "\n" + password)));
+    }
 }

@@ -51,7 +51,7 @@ public class UIBagItem : MonoBehaviour
         }
         else if (inBag || System.Array.IndexOf(director.inventoryItemObj, gameObject) >= 0)
         {
-            string itemTag = GameDataKit.GetItemData((short)info.id).Tag;
+            string itemTag = GameDataKit.GetItemData((short)info.id)?.Tag;
             if (itemTag == "Skills")
             {
                 GameSkillManager._instance.ClickBagInfo(info.id, info.index, info.num);

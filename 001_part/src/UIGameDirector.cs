@@ -24,7 +24,7 @@ public class UIGameDirector : MonoBehaviour
     /// </summary>
     private void OnDestroy()
     {
-        if (mInstance != null)
+        if (mInstance == this)
         {
             mInstance = null;
         }
@@ -531,7 +531,7 @@ public class UIGameDirector : MonoBehaviour
         string infoStr = null;
         itemName = ToolClass.ColorString(itemName, "[FFFF00]");
 
-        switch (blockData.Tag)
+        switch (blockData != null ? blockData.Tag : string.Empty)
         {
             case "Weapon":
                 itemType = "Attack + " + blockData.Damage;
@@ -1148,7 +1148,7 @@ public class UIGameDirector : MonoBehaviour
                     }
                     else
                     {
-                        if (deadTipCount == 1)
+                        if (startCountDownCount == 1)
                         {
                             // 打开其他面板时该面板是否可用
                             easyTouchNode.SetActive(false);

@@ -372,7 +372,8 @@ public class UILobbyDirector : MonoBehaviour
     //回合时间调整滑动条值变化回调
     public void RoundTimeSliderValueChanged()
     {
-        m_RoundTimeLabel.text = ">>> " + ((int)(m_RoundTimeSlider.value * (MAX_ROUND_TIME - MIN_ROUND_TIME) + MIN_ROUND_TIME)) + " mins <<<";
+        m_CustomRoomSetting.roundTime = (int)(m_RoundTimeSlider.value * (MAX_ROUND_TIME - MIN_ROUND_TIME) + MIN_ROUND_TIME);
+        m_RoundTimeLabel.text = ">>> " + m_CustomRoomSetting.roundTime + " mins <<<";
     }
     //密码开关切换回调
     public void PasswordToggleValueChanged(UIToggle arg)
@@ -448,7 +449,7 @@ public class UILobbyDirector : MonoBehaviour
     }
     public void PasswordJoinBtnPressed()
     {
-        if (this.passwordInput.value == (string)curRoomInfo.customProperties["password"])
+        if (ToolClass.HashPassword(curRoomInfo.name, this.passwordInput.value) == (string)curRoomInfo.customProperties["password"])
         {
             if (mInstance != null)
             {
@@ -696,7 +697,7 @@ public class UILobbyDirector : MonoBehaviour
         _customRoomProperties.Add("map", m_CustomRoomSetting.mapName);
         _customRoomProperties.Add("roundTime", m_CustomRoomSetting.roundTime);
         _customRoomProperties.Add("enablePassword", m_CustomRoomSetting.enablePassword);
-        _customRoomProperties.Add("password", m_CustomRoomSetting.password);
+        _customRoomProperties.Add("password", ToolClass.HashPassword(roomName, m_CustomRoomSetting.password));
 
         string[] _customRoomPropertiesForLobby = { "map", "roundTime", "enablePassword", "password" };
 

@@ -116,7 +116,7 @@ public class UIMessageManager : MonoBehaviour {
 			if(chatMsgLiveTimeList[i] > chatMsgLiveTimeCycle) {
 				chatMsgList.RemoveAt(i);
 				chatMsgLiveTimeList.RemoveAt(i);
-				i = 0;
+				i--;
 			}
 		}
 

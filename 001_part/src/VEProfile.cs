@@ -61,7 +61,7 @@ public class VEProfile : MonoBehaviour {
 			PlayersManager.localPlayer.playerModel.isAttacking=false;
 		}
 		if (GUI.Button (new Rect (0, 300, 100, 50), "change armor")) {
-			if(PlayersManager.localPlayer.equipedHelmet==0){
+			if(PlayersManager.localPlayer.equipedBoots==0){
 				PlayersManager.localPlayer.equipedBoots=3002;
 			}else{
 				PlayersManager.localPlayer.equipedHelmet=0;

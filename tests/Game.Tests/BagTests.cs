@@ -94,6 +94,8 @@ public class BagTests : TestScene
         StartRound();
         UIDataKit.AddItemToBag(new Item(260, 0, 3));
         UIDataKit.AddItemToBag(new Item(297, 0, 2));
+        // Sand, as dug at the pond, has no line in the item table.
+        UIDataKit.AddItemToBag(new Item(12, 0, 1));
         InventoryContainer.instance.AddItemsToContainer(new Item(276, 1, 0, 1561), 4);
         ui.BagBtnPressed();
 
@@ -111,6 +113,9 @@ public class BagTests : TestScene
         Assert.Equal("297 0 2 -1000", Show(ShortcutContainer.instance.GetItemAtSlot(3)));
         Assert.Equal("276 1 0 1561", Show(InventoryContainer.instance.GetItems().Single(i => i.id == 276)));
         Assert.Null(ui.inventoryBagItemObj[1].GetComponent<UIBagItem>().info);
+        TapCell(ui.inventoryBagItemObj, 2);
+        Assert.Equal(12, ShortcutContainer.instance.GetItemAtSlot(3).id);
+        Assert.True(ui.itemNameLabel.gameObject.activeSelf);
     }
 
     [Fact]

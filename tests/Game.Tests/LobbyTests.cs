@@ -27,14 +27,14 @@ public class LobbyTests : TestScene
         return UILobbyDirector.mInstance;
     }
 
-    // A room made by another player, with the properties the lobby lists.
+    // A room made by another player, with the properties the lobby lists (the password hashed as the game lists it).
     static PhotonStandInPeer PeerRoom(string name, string map, string password = "", byte maxPlayers = 8, CloudRegionCode? region = null)
     {
         Hashtable properties = new Hashtable();
         properties.Add("map", map);
         properties.Add("roundTime", 20);
         properties.Add("enablePassword", password != string.Empty);
-        properties.Add("password", password);
+        properties.Add("password", ToolClass.HashPassword(name, password));
         PhotonStandInPeer peer = PhotonStandIn.AddPeer("Host of " + name, null, region);
         peer.CreateRoom(name, new RoomOptions { maxPlayers = maxPlayers, customRoomProperties = properties, customRoomPropertiesForLobby = new[] { "map", "roundTime", "enablePassword", "password" } });
         return peer;
@@ -165,6 +165,11 @@ public class LobbyTests : TestScene
         lobby.PasswordInputSubmit(Input("1234"));
         lobby.RoomNameInputSubmit(Input("Glass House"));
         lobby.PlayNameInputSubmit(Input("Steve"));
+        lobby.m_RoundTimeSlider.value = 0.5f;
+        lobby.RoundTimeSliderValueChanged();
+        Assert.Equal(">>> 20 mins <<<", lobby.m_RoundTimeLabel.text);
+        lobby.m_RoundTimeSlider.value = 1f;
+        lobby.RoundTimeSliderValueChanged();
 
         lobby.CreateNewRoom();
         Assert.True(lobby.m_LoadingView.activeSelf);
@@ -174,9 +179,11 @@ public class LobbyTests : TestScene
         Assert.Equal("Gl*** House", room.name);
         Assert.Equal(8, room.maxPlayers);
         Assert.Equal("SeaIsland", room.customProperties["map"]);
-        Assert.Equal(20, room.customProperties["roundTime"]);
+        Assert.Equal(30, room.customProperties["roundTime"]);
         Assert.Equal(true, room.customProperties["enablePassword"]);
-        Assert.Equal("1234", room.customProperties["password"]);
+        // The room lists its password only as a hash of it.
+        Assert.DoesNotContain("1234", (string)room.customProperties["password"]);
+        Assert.NotEmpty((string)room.customProperties["password"]);
         Assert.Equal("Steve", PhotonNetwork.playerName);
         Assert.Equal("SeaIsland", WorldConfigure.MapName);
     }

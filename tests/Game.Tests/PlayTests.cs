@@ -21,10 +21,10 @@ public class PlayTests : TestScene
     }
 
     // The peer's player state, as its MsgUpdatePlayer sends it to the master (see PlayerBase.parameter).
-    void SendPeerState(Vector3 at, string drops = "", string hits = "", string chest = "")
+    void SendPeerState(Vector3 at, string drops = "", string hits = "", string chest = "", string arrows = "")
     {
         string state = string.Join("\t", new object[] { at.x, at.y, at.z, 0, 0, 0, 1, 0, 0, "Peer", "skin001", 0,
-            drops, "", "", hits, "", chest, 0, 0, 0, 0, 0, (int)PlayerStatus.Playing, 0, 20, "" });
+            drops, "", arrows, hits, "", chest, 0, 0, 0, 0, 0, (int)PlayerStatus.Playing, 0, 20, "" });
         peer.RPC(Scenes.MsgUpdatePlayerViewID, "OnMsgUpdatePlayer", PhotonTargets.MasterClient, state);
     }
 
@@ -97,6 +97,13 @@ public class PlayTests : TestScene
         StandIn.Run(15);
         Assert.Equal(17, map.GetBlock(20, 5, 20).id);
         Assert.True(map.GetBlock(7, 6, 10).IsEmpty());
+
+        // A chest the peer builds holds no loot: a tap opens it empty.
+        peer.RPC(Scenes.BlocksNetworkManagerViewID, "MsgAddBlock", PhotonTargets.Others, "54\t7\t6\t11\t");
+        StandIn.Run(15);
+        Tap();
+        Assert.True(UIGameDirector.mInstance.m_ChestView.activeSelf);
+        Assert.All(UIGameDirector.mInstance.chestItemObj, cell => Assert.Null(cell.GetComponent<UIBagItem>().info));
     }
 
     [Fact]
@@ -246,6 +253,12 @@ public class PlayTests : TestScene
         Assert.Single(Received("OnShootArrow"));
         StandIn.Run(20);
         Assert.Equal("2,261", HitsSync());
+
+        // Two arrows the peer shot into blocks (position, direction, rotation each) show here where they hit.
+        SendPeerState(new Vector3(16f, 4.5f, 26f), arrows: "20,6,20,0,0,1,0,0,0,1,21.5,6,20,0,0,1,0,0,0,1");
+        StandIn.Run(6);
+        PlayerBase remote = PlayersManager.GetPlayerByIdentify(peer.Player.ID.ToString());
+        Assert.Equal(new[] { new Vector3(20f, 6f, 20f), new Vector3(21.5f, 6f, 20f) }, remote.shootedArrows.Select(a => a.arrow.position));
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -72,7 +73,8 @@ public static class RoundSetup
     /// </summary>
     public static string PlayerState(Vector3 position, PlayerStatus status, string name, string skin = "skin001", int helmet = 0)
     {
-        return string.Join("\t", new object[] { position.x, position.y, position.z, 0, 0, 0, 1, 0, 0, name, skin, 0,
+        return string.Join("\t", new object[] { position.x.ToString(CultureInfo.InvariantCulture),
+            position.y.ToString(CultureInfo.InvariantCulture), position.z.ToString(CultureInfo.InvariantCulture), 0, 0, 0, 1, 0, 0, name, skin, 0,
             "", "", "", "", "", "", helmet, 0, 0, 0, 0, (int)status, 0, 20, "" });
     }
 

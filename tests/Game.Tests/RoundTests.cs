@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -53,7 +54,10 @@ public class RoundTests : TestScene
         Assert.Equal(new object[] { 4 }, Received(peers[0], "OnBroadcastGameStart").Single());
         RoundSetup.RunUntil(() => Chat.Contains("Entering game in 5 seconds."), "told of the entry", 600);
         Assert.False(PhotonNetwork.room.open);
+        // Touch input is off through the countdown and comes back with the fade into the game.
+        Assert.False(UIGameDirector.mInstance.easyTouchNode.activeSelf);
         RoundSetup.RunUntil(() => GameManager.instance.gameState == GameState.Playing, "playing", 300);
+        RoundSetup.RunUntil(() => UIGameDirector.mInstance.easyTouchNode.activeSelf, "touch back", 120);
 
         GameObject map = (GameObject)Resources.Load("Prefabs/" + WorldConfigure.MapName);
         Assert.Equal(Ground(map.transform.GetChild(0).position), Ground(PlayersManager.localPlayer.position));
@@ -117,6 +121,14 @@ public class RoundTests : TestScene
         Assert.True(ui.deadBg.alpha > 0f);
         GameObject points = (GameObject)Resources.Load("Prefabs/DeathMatch_" + WorldConfigure.MapName);
         Assert.Contains(Ground(PlayersManager.localPlayer.position), points.transform.Cast<Transform>().Select(p => Ground(p.position)));
+        // Every point can be drawn, the last one too.
+        var drawn = new HashSet<Vector2>();
+        for (int i = 0; i < 60; i++)
+        {
+            GameManager.instance.GoDeathMatch();
+            drawn.Add(Ground(PlayersManager.localPlayer.position));
+        }
+        Assert.Equal(points.transform.childCount, drawn.Count);
         StandIn.Step(step);
         Assert.Equal(new[] { "Death Match", "", "unlimit" }, new[] { ui.eventName.text, ui.NextEventString, ui.timer.text });
     }
@@ -230,13 +242,26 @@ public class RoundTests : TestScene
         Assert.Contains(PhotonNetwork.player.ID.ToString(), states);
         Assert.Contains(states, s => s.Contains("\t" + UserDataKit.GetPlayerName() + "\t"));
 
-        RoundSetup.SendState(bob, new Vector3(11, 4.5f, 12), PlayerStatus.Playing, "skin002", 310);
+        // On a device whose locale writes a decimal comma, states still travel with a decimal point; Ann stops while
+        // Bob still walks, and her model stands still.
+        PhotonStandInPeer ann = RoundSetup.AddPlayer("Ann", PlayerStatus.Waiting);
+        StandIn.Run(10);
+        CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        RoundSetup.SendState(ann, new Vector3(10, 4.5f, 10.1f), PlayerStatus.Waiting);
+        RoundSetup.SendState(bob, new Vector3(12, 4.5f, 12), PlayerStatus.Playing, "skin002", 310);
         StandIn.Run(6);
         Assert.InRange(remote.transform.position.x, 10.01f, 10.99f);
+        StandIn.Run(6);
+        Assert.InRange(remote.transform.position.x, 11f, 11.99f);
+        Assert.True(PlayersManager.GetPlayerByIdentify(ann.Player.ID.ToString()).playerModel.isStatic);
         StandIn.Run(30);
-        Assert.Equal(new Vector3(11, 4.5f, 12), remote.transform.position);
+        Assert.Equal(new Vector3(12, 4.5f, 12), remote.transform.position);
         Assert.Equal(PlayerStatus.Playing, remote.playerStatus);
 
+        ann.LeaveRoom();
         bob.LeaveRoom();
         StandIn.Run(2);
         Assert.Null(PlayersManager.GetPlayerByIdentify(id));

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -6,6 +7,7 @@ using UnityEngine;
 public abstract class TestScene : IDisposable
 {
     readonly string prefsDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+    readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
     protected TestScene()
     {
@@ -26,5 +28,6 @@ public abstract class TestScene : IDisposable
     {
         StandIn.Reset();
         Directory.Delete(prefsDir, true);
+        CultureInfo.CurrentCulture = culture;
     }
 }
