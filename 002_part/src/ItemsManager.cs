@@ -141,7 +141,7 @@ public class ItemsManager : MonoBehaviour
         leatherLegArmorMaterial.mainTexture = Resources.Load(leatherLegArmorPath, typeof(Texture2D)) as Texture2D;
         string chainmailLegArmorPath = "PreItems/LegArmorChainmail";
         chainmailLegArmorMaterial.mainTexture = Resources.Load(chainmailLegArmorPath, typeof(Texture2D)) as Texture2D;
-        // Builds 64 inactive models up front. DoSpawnItem adds 16 more whenever none are inactive.
+        // Builds 64 inactive models up front. DoSpawnItem adds 16 more whenever none is free.
         PreCreateModels(0x40);
     }
 
@@ -179,10 +179,11 @@ public class ItemsManager : MonoBehaviour
         ClearMeshBuilder();
         scale *= _scaleFactor;
         Transform item = null;
-        // A pooled model is free when its GameObject is inactive.
+        // A pooled model is free when its GameObject is inactive and DoUnSpawnItem has put it back
+        // under this manager; a caller may hide a model it still holds.
         for (int j = 0; j < _emptyModels.Count; j++)
         {
-            if (!_emptyModels[j].gameObject.activeSelf)
+            if (!_emptyModels[j].gameObject.activeSelf && _emptyModels[j].parent == _transform)
             {
                 item = _emptyModels[j];
                 break;
@@ -193,21 +194,19 @@ public class ItemsManager : MonoBehaviour
             PreCreateModels(0x10);
             for (int k = 0; k < _emptyModels.Count; k++)
             {
-                if (!_emptyModels[k].gameObject.activeSelf)
+                if (!_emptyModels[k].gameObject.activeSelf && _emptyModels[k].parent == _transform)
                 {
                     item = _emptyModels[k];
                     break;
                 }
             }
         }
-        // This null return is only reached when, even after adding 16 models, no inactive model is
+        // This null return is only reached when, even after adding 16 models, no free model is
         // found.
         if (item == null)
         {
             return null;
         }
-        _emptyModels.Remove(item);
-        item = CreateModel();
         item.gameObject.SetActive(true);
         Rect rect = texMgr.TextureUvs[ItemIdNamesList.GetItemIcon(id, subId)];
         int left = (int)(rect.position.x * texMgr.Atlas.width);
@@ -260,7 +259,7 @@ public class ItemsManager : MonoBehaviour
                         _vertices.Add(vectorArray[3]);
                         _vertices.Add(vectorArray[5]);
                         _vertices.Add(vectorArray[4]);
-                        AddVerticesNormal(Vector3.left);
+                        AddVerticesNormal(Vector3.right);
                         // Side faces reuse the pixel's own UVs, so the walls take that pixel's
                         // color.
                         AddUVCoords(uvCoords);
@@ -272,7 +271,7 @@ public class ItemsManager : MonoBehaviour
                         _vertices.Add(vectorArray[7]);
                         _vertices.Add(vectorArray[6]);
                         _vertices.Add(vectorArray[2]);
-                        AddVerticesNormal(Vector3.right);
+                        AddVerticesNormal(Vector3.left);
                         AddUVCoords(uvCoords);
                     }
                     if ((i == top) || _allPixelsAlpha[i - 1][l])
@@ -282,7 +281,7 @@ public class ItemsManager : MonoBehaviour
                         _vertices.Add(vectorArray[4]);
                         _vertices.Add(vectorArray[7]);
                         _vertices.Add(vectorArray[1]);
-                        AddVerticesNormal(Vector3.forward);
+                        AddVerticesNormal(Vector3.back);
                         AddUVCoords(uvCoords);
                     }
                     if ((i == ((top + height) - 1)) || _allPixelsAlpha[i + 1][l])
@@ -292,7 +291,7 @@ public class ItemsManager : MonoBehaviour
                         _vertices.Add(vectorArray[2]);
                         _vertices.Add(vectorArray[6]);
                         _vertices.Add(vectorArray[5]);
-                        AddVerticesNormal(Vector3.back);
+                        AddVerticesNormal(Vector3.forward);
                         AddUVCoords(uvCoords);
                     }
                 }
