@@ -130,4 +130,34 @@ public class WorldTests : TestScene
         Assert.Equal("Dirt (No Grass)", blockSet.GetBlock(259).GetName());
         Assert.Equal(259, new BlockData(blockSet.GetBlock(259)).id);
     }
+
+    [Fact]
+    public void EveryBlockOfTheSetIsFoundAgainByTheIdItsCellsKeep()
+    {
+        LoadResource.Load();
+        BlockSet blockSet = new BlockSet();
+
+        // Among them the coloured wool and clay, the double wood slabs, the sticky piston, the cobweb, the command block.
+        Assert.All(blockSet.GetBlocks(), b => Assert.Same(b, blockSet.GetBlock(new BlockData(b).id)));
+        Assert.IsType<SlabBlock>(blockSet.GetBlock(1324));
+    }
+
+    [Fact]
+    public void AnUnspawnedItemModelIsReusedAndItsFaceNormalsPointOutward()
+    {
+        GameDataKit.InitData();
+        Transform manager = new GameObject("ItemsManager").AddComponent<ItemsManager>().transform;
+        int models = manager.childCount;
+        Transform sword = ItemsManager.SpawnItem(276, 0, 1f);
+        Mesh mesh = sword.GetComponent<MeshFilter>().sharedMesh;
+        Vector3[] v = mesh.vertices, n = mesh.normals;
+        int[] t = mesh.triangles;
+        // Front faces wind clockwise, so Cross(b - a, c - a) points out of them.
+        for (int i = 0; i < t.Length; i += 3)
+            Assert.True(Vector3.Dot(Vector3.Cross(v[t[i + 1]] - v[t[i]], v[t[i + 2]] - v[t[i]]), n[t[i]]) > 0f);
+
+        ItemsManager.UnSpawnItem(sword);
+        Assert.Same(sword, ItemsManager.SpawnItem(276, 0, 1f));
+        Assert.Equal(models, manager.childCount);
+    }
 }
